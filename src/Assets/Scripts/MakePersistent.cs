@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MakePersistent : MonoBehaviour {
+	// Use this for initialization
+	public virtual void Start () {
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+[Serializable]
+public class StickyMonsterBlock : MonsterBlock
+{
+	public override void OnCollisionEnter (Collision col)
+	{
+	}
+	
+	public override void OnCollisionStay (Collision col)
+	{
+	}
+	
+	
+}

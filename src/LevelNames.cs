@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+using System.Runtime.CompilerServices;
+
+[Serializable]
+public class LevelNames : MonoBehaviour
+{
+    public string[] levelNames;
+
+    public string firstOfNext;
+
+    public LevelNames():
+        base()
+    {
+        this.firstOfNext = @"secondSet1";
+    }
+
+    public virtual void Main()
+    {
+    }
+}

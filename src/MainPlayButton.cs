@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+using System.Runtime.CompilerServices;
+
+[Serializable]
+public class MainPlayButton : RollOverButton
+{
+    private bool isUsed;
+
+    public MainPlayButton():
+        base()
+    {
+    }
+
+    public override void doAction()
+    {
+        if (!this.isUsed)
+        {
+            base.doAction();
+            this.isUsed = true;
+            this.goIntro();
+        }
+    }
+
+    public override void goIntro()
+    {
+        string level = @"LevelSetNavigation";
+        SceneNavigator.GetInstance().loadScene(level);
+    }
+
+    public override void Main()
+    {
+    }
+}

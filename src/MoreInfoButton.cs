@@ -1,0 +1,40 @@
+using System;
+using UnityEngine;
+using System.Runtime.CompilerServices;
+
+[Serializable]
+public class MoreInfoButton : RollOverButton
+{
+    private bool isUsed;
+
+    public MoreInfoButton():
+        base()
+    {
+    }
+
+    public override void Start()
+    {
+        base.Start();
+    }
+
+    public override void doAction()
+    {
+        MonoBehaviour.print(@"pow");
+        if (!this.isUsed)
+        {
+            base.doAction();
+            UnityEngine.Debug.Log(@"do play button action");
+            this.isUsed = true;
+            this.Invoke(@"resetButton", (float)2);
+        }
+    }
+
+    public override void resetButton()
+    {
+        this.isUsed = false;
+    }
+
+    public override void Main()
+    {
+    }
+}

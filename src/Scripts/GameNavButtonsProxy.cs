@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+[Serializable]
+public class GameNavButtonsProxy : MonoBehaviour
+{
+    public string prefabName = "gamecomponents/_GameInstructions_Asset";
+    public virtual void Start()
+    {
+        LoadObjects();
+    }
+
+    public virtual void LoadObjects()
+    {
+        string path = prefabName;
+        DisplayQuality quality = QualityController.DefaultController().getQuality();
+        GameObject component = (GameObject) Instantiate(Resources.Load(path));
+        component.transform.parent = transform;
+        NotificationCenter.DefaultCenter().PostNotification(gameObject, "OnResourceLoaded", "nav");
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+[Serializable]
+public class SceneHopper : MonoBehaviour
+{
+    public SceneHopper()
+    {
+    }
+
+    public virtual void Main()
+    {
+    }
+}

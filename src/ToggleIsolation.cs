@@ -1,0 +1,83 @@
+using System;
+using UnityEngine;
+using System.Runtime.CompilerServices;
+
+[Serializable]
+public class ToggleIsolation : RollOverButton
+{
+    public BlockManager blockManager;
+
+    public float hideTime;
+
+    public int sequence;
+
+    public PeaShooter peaShooter;
+
+    private bool inited;
+
+    public ToggleIsolation():
+        base()
+    {
+        this.hideTime = (float)1;
+        this.sequence = 1;
+    }
+
+    public override void Awake()
+    {
+        if (this.blockManager == null)
+        {
+            GameObject sib = (GameObject) GameObject.Find(@"_GameEngine");
+            this.blockManager = (BlockManager) sib.GetComponent(typeof(BlockManager));
+        }
+        if (this.peaShooter == null)
+        {
+            GameObject shooterObject = (GameObject) GameObject.Find(@"_LevelShooter");
+            this.peaShooter = (PeaShooter) shooterObject.GetComponent(typeof(PeaShooter));
+        }
+        base.Start();
+        this.inited = true;
+    }
+
+    public override void startSequence()
+    {
+        this.Invoke(@"showInstructions", 0.25f);
+    }
+
+    public override void showInstructions()
+    {
+        this.sequence = 1;
+        this.doAction();
+    }
+
+    public override void doAction()
+    {
+        base.doAction();
+        switch (this.sequence)
+        {
+        case 1:
+            this.peaShooter.disableShooter();
+            IsolationCamera.ResetIsolation();
+            IsolationCamera.ActivateIsolation();
+            this.hideButton();
+            this.Invoke(@"showButton", this.hideTime);
+            this.sequence = 3;
+            break;
+        case 2:
+            IsolationCamera.ResetIsolation();
+            this.blockManager.isolateMonsters();
+            this.hideButton();
+            this.Invoke(@"showButton", this.hideTime);
+            this.sequence = checked (this.sequence + 1);
+            break;
+        case 3:
+            IsolationCamera.ResetIsolation();
+            this.hideButton();
+            this.peaShooter.enableShooter();
+            break;
+        }
+    }
+
+    public override void Main()
+    {
+    }
+}
