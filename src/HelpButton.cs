@@ -59,7 +59,7 @@ public class HelpButton : RollOverButton
         }
     }
 
-    public override void restartLevel()
+    public virtual void restartLevel()
     {
         string currentLevel = Application.loadedLevelName;
         SceneNavigator.GetInstance().loadScene(currentLevel);

@@ -24,7 +24,7 @@ public class IWantItButton : RollOverButton
         }
     }
 
-    public override void resetButton()
+    public virtual void resetButton()
     {
         this.isUsed = false;
     }

@@ -40,7 +40,7 @@ public class MainGCButton : RollOverButton
         }
     }
 
-    public override void goGC()
+    public virtual void goGC()
     {
         OpenFeintManager.Instance.LaunchAchievements();
     }

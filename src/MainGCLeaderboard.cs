@@ -40,7 +40,7 @@ public class MainGCLeaderboard : RollOverButton
         this.ofRenderer.enabled = true;
     }
 
-    public override void goGC()
+    public virtual void goGC()
     {
         OpenFeintManager.Instance.LaunchDashboardWithLeaderboardID(@"YOUR_LEADERBOARD_ID");
     }

@@ -22,7 +22,7 @@ public class MainPlayButton : RollOverButton
         }
     }
 
-    public override void goIntro()
+    public virtual void goIntro()
     {
         string level = @"LevelSetNavigation";
         SceneNavigator.GetInstance().loadScene(level);

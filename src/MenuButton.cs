@@ -47,7 +47,7 @@ public class MenuButton : RollOverButton
         }
     }
 
-    public override void goMenuChoice()
+    public virtual void goMenuChoice()
     {
         string level = string.Empty;
         string str = Application.loadedLevelName;

@@ -40,7 +40,7 @@ public class MoreGamesButton : RollOverButton
         }
     }
 
-    public override void resetButton()
+    public virtual void resetButton()
     {
         this.isUsed = false;
     }

@@ -29,7 +29,7 @@ public class MoreInfoButton : RollOverButton
         }
     }
 
-    public override void resetButton()
+    public virtual void resetButton()
     {
         this.isUsed = false;
     }

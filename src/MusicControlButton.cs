@@ -65,7 +65,7 @@ public class MusicControlButton : RollOverButton
         }
     }
 
-    public override void resetButton()
+    public virtual void resetButton()
     {
         this.isUsed = false;
     }

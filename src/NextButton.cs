@@ -24,7 +24,7 @@ public class NextButton : RollOverButton
         }
     }
 
-    public override void goNextLevel()
+    public virtual void goNextLevel()
     {
         string currentLevel = null;
         if (LevelManager.GetInstance().IsEndOfSet())

@@ -31,12 +31,12 @@ public class RemoveAdsButton : RollOverButton
         }
     }
 
-    public override void resetButton()
+    public virtual void resetButton()
     {
         this.isUsed = false;
     }
 
-    public override void purchaseSuccess()
+    public virtual void purchaseSuccess()
     {
         this.hideButton();
     }

@@ -44,7 +44,7 @@ public class RestartButton : RollOverButton
         }
     }
 
-    public override void restartLevel()
+    public virtual void restartLevel()
     {
         string currentLevel = Application.loadedLevelName;
         SceneNavigator.GetInstance().loadScene(currentLevel);

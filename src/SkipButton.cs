@@ -44,28 +44,28 @@ public class SkipButton : RollOverButton
         }
     }
 
-    public override void confirmAction()
+    public virtual void confirmAction()
     {
         this.completeSkip();
     }
 
-    public override void cancelAction()
+    public virtual void cancelAction()
     {
     }
 
-    public override void completeSkip()
+    public virtual void completeSkip()
     {
         CurrencyManager.GetInstance().SpendCurrency(2);
         ScoreData2.GetInstance().unlockLevel(this.levelToSkip);
         this.Invoke(@"goNextLevel", 0.2f);
     }
 
-    public override void unuse()
+    public virtual void unuse()
     {
         this.isUsed = false;
     }
 
-    public override void goNextLevel()
+    public virtual void goNextLevel()
     {
         string currentLevel = null;
         if (LevelManager.GetInstance().IsEndOfSet())

@@ -59,7 +59,7 @@ public class SoundControlButton : RollOverButton
         PlayerPrefs.SetInt(@"UseSoundToggle", this.activeTog);
     }
 
-    public override void resetButton()
+    public virtual void resetButton()
     {
         this.isUsed = false;
     }

@@ -44,7 +44,7 @@ public class ThumbSlider : InteractiveGameObject{
 	}
 	
 	
-	public override void init() {
+	public virtual void init() {
 		if( !isStarted ){
 			screenFactor = screenDragWidth/Screen.width;
 			GameObject gameObject = GameObject.Find("_Settings");
@@ -77,7 +77,7 @@ public class ThumbSlider : InteractiveGameObject{
 		}
 	}
 	
-	public override void setNavigationControl(GameObject nav){
+	public virtual void setNavigationControl(GameObject nav){
 		
 		init();
 		
@@ -89,7 +89,7 @@ public class ThumbSlider : InteractiveGameObject{
 		
 	}
 	
-	public override void setSpinStyle(SpinStyle spin){
+	public virtual void setSpinStyle(SpinStyle spin){
 		spinStyle = spin;
 	}
 	
@@ -99,7 +99,7 @@ public class ThumbSlider : InteractiveGameObject{
 		lastRotation = viewRotation;
 	}
 	
-	public override void updateRotation(InteractionObject io){
+	public virtual void updateRotation(InteractionObject io){
 		switch( spinStyle ){
 		case SpinStyle.ROTATE_X: rotateX(io); break;
 		case SpinStyle.ROTATE_XY: rotateX(io); break;
@@ -108,7 +108,7 @@ public class ThumbSlider : InteractiveGameObject{
 		}
 	}
 	
-	public override void slideX(InteractionObject io){
+	public virtual void slideX(InteractionObject io){
 		
 		if( isSliding) iTween.Stop(rotationTarget.gameObject);
 		
@@ -126,7 +126,7 @@ public class ThumbSlider : InteractiveGameObject{
 		
 	}
 	
-	public override void forceSlideX(int i){
+	public virtual void forceSlideX(int i){
 		int targLoc = i - 1;
 		
 		float dist = -rotationTarget.position.x - targLoc*slideItemDist;
@@ -138,7 +138,7 @@ public class ThumbSlider : InteractiveGameObject{
 		}
 	}
 	
-	public override void finishTouch(InteractionObject io){
+	public virtual void finishTouch(InteractionObject io){
 		switch( spinStyle ){
 		case SpinStyle.ROTATE_X: break;
 		case SpinStyle.ROTATE_XY: break;
@@ -168,12 +168,12 @@ public class ThumbSlider : InteractiveGameObject{
 			
 	}
 		
-	public override void endSlide(){
+	public virtual void endSlide(){
 		isSliding = false;
 	}
 	
 	// Update is called once per frame
-	public override void Update () {
+	public virtual void Update () {
 		switch( spinStyle ){
 		case SpinStyle.ROTATE_X:{
 				
@@ -196,7 +196,7 @@ public class ThumbSlider : InteractiveGameObject{
 		}
 	}
 	
-	public override void forceXRotate(float deg){
+	public virtual void forceXRotate(float deg){
 		
 		float degreeChange = 0;
 		
@@ -212,7 +212,7 @@ public class ThumbSlider : InteractiveGameObject{
 		
 	}
 	
-	public override void addXRotate(float deg){
+	public virtual void addXRotate(float deg){
 		
 		lastRotation = viewRotation;
 		
@@ -240,7 +240,7 @@ public class ThumbSlider : InteractiveGameObject{
 		
 	}
 	
-	public override void rotateX(InteractionObject io){
+	public virtual void rotateX(InteractionObject io){
 		Vector2 touchLocation = io.evt.position;
 		float dif = -dragX + touchLocation.x;
 		float degreeChange = 0;

@@ -38,12 +38,12 @@ public class ToggleIsolation : RollOverButton
         this.inited = true;
     }
 
-    public override void startSequence()
+    public virtual void startSequence()
     {
         this.Invoke(@"showInstructions", 0.25f);
     }
 
-    public override void showInstructions()
+    public virtual void showInstructions()
     {
         this.sequence = 1;
         this.doAction();

@@ -23,7 +23,7 @@ public class mainPlayButtonXmas : RollOverButton
         }
     }
 
-    public override void goIntro()
+    public virtual void goIntro()
     {
         string level = @"LevelSetNavigation";
         SceneNavigator.GetInstance().loadScene(level);

@@ -9,6 +9,11 @@ public class SceneHopper : MonoBehaviour
     {
     }
 
+    public virtual void QueueNextScene(string sceneName)
+    {
+        SceneNavigator.GetInstance().loadScene(sceneName);
+    }
+
     public virtual void Main()
     {
     }

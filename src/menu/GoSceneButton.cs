@@ -18,7 +18,7 @@ public class GoSceneButton : RollOverButton
 		}
 	}
 
-	public override void  GoScene ()
+	public virtual void  GoScene ()
 	{
 		string sceneStr = destinationScene;
 		GameObject hopper = GameObject.Find("SceneHopper");

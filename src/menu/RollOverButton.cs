@@ -94,7 +94,7 @@ public class RollOverButton : InteractiveGameObject
 		}
 	}
 
-	public override void  showButton ()
+	public virtual void  showButton ()
 	{
 		Component[] objectArray ;
 		if (hidden)
@@ -112,7 +112,7 @@ public class RollOverButton : InteractiveGameObject
 		setOff();
 	}
 
-	public override void  hideButton ()
+	public virtual void  hideButton ()
 	{
 		Component[] objectArray ;
 		if (!hidden)

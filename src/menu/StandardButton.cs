@@ -15,7 +15,7 @@ public class StandardButton : InteractiveGameObject
 		base.Start();
 	}
 
-	public override void  OnMouseExit ()
+	public virtual void  OnMouseExit ()
 	{
 		if (isOn)
 			setOff();

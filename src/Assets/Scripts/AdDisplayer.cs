@@ -20,7 +20,7 @@ public class AdDisplayer : RollOverButton {
 		transform.position = position;
 	}
 
-	public  override void showMe ()
+	public  virtual void showMe ()
 	{
 		if(AdvertizingCenter.DefaultCenter().adsRunning){
 			rend.enabled = true;
@@ -35,7 +35,7 @@ public class AdDisplayer : RollOverButton {
 		}
 	}
 	
-	public  override void tempHide (bool @bool)
+	public  virtual void tempHide (bool @bool)
 	{
 		//turn for animation
 		if(@bool == true)
@@ -50,7 +50,7 @@ public class AdDisplayer : RollOverButton {
 		}
 	}
 	
-	public  override void hideFull ()
+	public  virtual void hideFull ()
 	{
 		rend.enabled = false;
 		Vector3 position = transform.position;
@@ -58,7 +58,7 @@ public class AdDisplayer : RollOverButton {
 		transform.position = position;
 	}
 	
-	public  override IEnumerator hideMe ()
+	public  virtual IEnumerator hideMe ()
 	{
 		Hashtable args = new Hashtable();
 		args.Add("delay", 1.0f);

@@ -12,7 +12,7 @@ public class TextManager : QuadManager {
 	private float[] widthPer;
 
 	// Use this for initialization
-	public override void Awake () {
+	public virtual void Awake () {
 		int i = letters.IndexOf(spaceWidth);
 		if(i<0)
 			spaceWidth = letters[0]+"";
@@ -51,7 +51,7 @@ public class TextManager : QuadManager {
 		madeRects = true;
 	}
 	
-	public override float letterSpace(int id){
+	public virtual float letterSpace(int id){
 		float percent = float.Parse(numbers[id], CultureInfo.InvariantCulture);
 		return (letterWidth*percent);
 	}
@@ -66,7 +66,7 @@ public class TextManager : QuadManager {
 		return (ind>-1)?float.Parse(numbers[ind], CultureInfo.InvariantCulture):0;
 	}
 	
-	public override float[] getRectUV(int id){
+	public virtual float[] getRectUV(int id){
 		float[] rectUV = new float[4];
 		Rect rect = uvRects[id];
 		rectUV[0] = rect.x;
@@ -77,7 +77,7 @@ public class TextManager : QuadManager {
 		return rectUV;
 	}
 
-	public override int[] getUVArray(string str)
+	public virtual int[] getUVArray(string str)
 	{
 		int st = str.Length;
 		int[] ret=new int[st];
@@ -103,7 +103,7 @@ public class TextManager : QuadManager {
 		else return null;
 	}
 	
-	public override UVQuad[] getLetterQuads(string str){
+	public virtual UVQuad[] getLetterQuads(string str){
 		int st = str.Length;
 		UVQuad[] ret=new UVQuad[st];
 		for(int t=0; t<st;t++)
@@ -114,13 +114,13 @@ public class TextManager : QuadManager {
 		return ret;
 	}
 	
-	public override UVQuad getQuad(int id)
+	public virtual UVQuad getQuad(int id)
 	{
 		forceUVRects();
 		return uvQuads[id];
 	}
 	
-	public override bool isValid(int i){
+	public virtual bool isValid(int i){
 		return (i>=0 && i<letters.Length);
 	}
 }

@@ -21,22 +21,22 @@ public class UnlockWorldButton : RollOverButton {
 			}
 		}
 	}
-	public override void purchaseCompleted(){
+	public virtual void purchaseCompleted(){
 		completeUnlock();
 		isUsed = false;
 	}
-	public override void purchaseCanceled(){
+	public virtual void purchaseCanceled(){
 		isUsed = false;
 	}
-	public override void confirmAction(){
+	public virtual void confirmAction(){
 		completeUnlock();
 		isUsed = false;
 	}
-	public override void cancelAction(){
+	public virtual void cancelAction(){
 		isUsed = false;
 	}
 	
-	public override void completeUnlock(){
+	public virtual void completeUnlock(){
 		if(CurrencyManager.GetInstance().isEnabled)
 		{
 			CurrencyManager.GetInstance().SpendCurrency(zonePrice);

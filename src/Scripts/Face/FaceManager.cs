@@ -8,7 +8,7 @@ public class FaceManager : QuadManager {
     public int leftEyes = 16;
     public int rightEyes = 16;
     public int mouths = 8;
-    public override void Awake() {
+    public virtual void Awake() {
         textureSize = 1024;
     }
     public override void Start() {

@@ -12,6 +12,10 @@ using UnityEngine;
 	public virtual void onStationaryTouch (InteractionObject io){}
 	public virtual void onEndTouch (InteractionObject io){}
 	public virtual void onCancelTouch (InteractionObject io){}
+	public virtual void Awake (){}
+	public virtual void doAction (){}
+	public virtual void setOn (){}
+	public virtual void setOff (){}
 public InteractiveGameObject() {
 }
 public virtual void Main() {

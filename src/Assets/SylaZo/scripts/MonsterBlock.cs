@@ -138,7 +138,7 @@ public class MonsterBlock : BlockBase
 		if(forceInverse) updateRotation();
 	}
 	
-	public override void updateFace(){
+	public virtual void updateFace(){
 		
 		float waitTime = 1;
 		float randomSoundTime = 1.2f;
@@ -249,7 +249,7 @@ public class MonsterBlock : BlockBase
 		}else	Invoke("updateFace", Random.Range(1f,3f)*waitTime);
 	}
 	
-	public override void updateFaceSprites(){
+	public virtual void updateFaceSprites(){
 		if(isFloating){
 			leftE = 10;
 			rightE = eyeTotal+10;
@@ -269,7 +269,7 @@ public class MonsterBlock : BlockBase
 		base.hitByBall(contact);
 		
 	}
-	public override void updateHit(){
+	public virtual void updateHit(){
 		// Stop automatic updates
 		CancelInvoke("updateFace");
 		// Determine what a hitpose should look like and set those sprites
@@ -307,7 +307,7 @@ public class MonsterBlock : BlockBase
 		
 	}
 	
-	public override void updateRotation(){
+	public virtual void updateRotation(){
 		float rotAngle = 0;
 		Vector3 newDir = -transform.position+blockManager.gunLocation;
 		newDir.Normalize();
@@ -350,7 +350,7 @@ public class MonsterBlock : BlockBase
 		
 	}
 	
-	public override void makeFace(){
+	public virtual void makeFace(){
 		// Make the faceHolder
 		GameObject faceholder = new GameObject("face");
 		
@@ -375,7 +375,7 @@ public class MonsterBlock : BlockBase
 		base.renderDead();
 	}
 	
-	public override void OnTriggerPortal (){
+	public virtual void OnTriggerPortal (){
 		float speedScale = Random.Range(0.8f,1.2f);
 		
 		mySoundScale = 1/(transform.localScale.x/0.65f);
@@ -387,7 +387,7 @@ public class MonsterBlock : BlockBase
 		lastSoundTime = Time.time-Random.Range(0f,2f);
 	}
 	
-	public override void setNavigationBlock(bool isNavBlock ){
+	public virtual void setNavigationBlock(bool isNavBlock ){
 		isNavigationBlock = isNavBlock;
 	}
 	

@@ -7,7 +7,7 @@ public class StickyMonsterBlock : MonsterBlock
 	{
 	}
 	
-	public override void OnCollisionStay (Collision col)
+	public virtual void OnCollisionStay (Collision col)
 	{
 	}
 	

@@ -22,3 +22,56 @@ public class Notification
 		this.data = aData;
 	}
 }
+[Serializable]
+public class NotificationCenter : MonoBehaviour
+{
+	private static NotificationCenter defaultCenter;
+	private System.Collections.Hashtable notifications = new System.Collections.Hashtable();
+	public static NotificationCenter DefaultCenter()
+	{
+		if (!NotificationCenter.defaultCenter)
+		{
+			GameObject obj = new GameObject("Default Notification Center");
+			NotificationCenter.defaultCenter = obj.AddComponent(typeof(NotificationCenter)) as NotificationCenter;
+			UnityEngine.Object.DontDestroyOnLoad(obj);
+		}
+		return NotificationCenter.defaultCenter;
+	}
+	public virtual void AddObserver(GameObject observer, string name)
+	{
+		System.Collections.Generic.List<GameObject> notifyList = this.notifications[name] as System.Collections.Generic.List<GameObject>;
+		if (notifyList == null)
+		{
+			notifyList = new System.Collections.Generic.List<GameObject>();
+			this.notifications[name] = notifyList;
+		}
+		if (!notifyList.Contains(observer))
+		{
+			notifyList.Add(observer);
+		}
+		return;
+	}
+	public virtual void PostNotification(GameObject aSender, string aName)
+	{
+		this.PostNotification(aSender, aName, null);
+		return;
+	}
+	public virtual void PostNotification(GameObject aSender, string aName, string aData)
+	{
+		Notification aNotification = new Notification(aSender, aName, aData);
+		System.Collections.Generic.List<GameObject> notifyList = this.notifications[aName] as System.Collections.Generic.List<GameObject>;
+		if (notifyList == null)
+		{
+			return;
+		}
+		notifyList.RemoveAll(delegate(GameObject observer) { return observer == null; });
+		foreach (GameObject observer in notifyList.ToArray())
+		{
+			if (observer != null)
+			{
+				observer.SendMessage(aName, aNotification, SendMessageOptions.DontRequireReceiver);
+			}
+		}
+		return;
+	}
+}

@@ -42,7 +42,7 @@ public class InGameBookController : GameScoreBoard {
 	public AudioSource playFail;
 
 	public int successType = 1;
-	public override void Awake() {
+	public virtual void Awake() {
 		smallText1.gameObject.active = true;
 		smallText2.gameObject.active = true;
 		if (startDisplay.gameObject.active != true)
@@ -252,7 +252,7 @@ public class InGameBookController : GameScoreBoard {
 		position.y = (removeAdsButtonYPos);
 		removeAdsButton.transform.position = position;
 	}
-	public override void checkAd() {
+	public virtual void checkAd() {
 		print("InGameBookController checkAd");
 		AndroidAdvertizingCenter.DefaultCenter().ShowAd();
 	}

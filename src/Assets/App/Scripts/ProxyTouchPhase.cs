@@ -1,0 +1,1 @@
+public enum ProxyTouchPhase {Began, Moved, Stationary, Ended, Canceled, Null}

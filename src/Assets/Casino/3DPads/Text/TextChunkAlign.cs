@@ -1,0 +1,1 @@
+public enum TextChunkAlign {LEFT, RIGHT, CENTER}

@@ -1,0 +1,1 @@
+public enum DisplayQuality {LOW, MEDIUM, HIGH}

@@ -1,0 +1,1 @@
+public enum GamePlayType {IOS, IOS_LITE, APP}

@@ -1,0 +1,1 @@
+public enum SceneType {NAVIGATION, SELECT, LEVEL, INTRO, COMPLETION}

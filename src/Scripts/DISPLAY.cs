@@ -1,0 +1,1 @@
+public enum DISPLAY {ZONE, MENU}
