@@ -17,7 +17,7 @@ public class iTween : MonoBehaviour
 	float elapsed;
 	bool started;
 	bool finished;
-	Vector3 from;
+	Vector3 from;     // start value, or for offset tweens the offset applied so far
 	Vector3 to;
 
 	public static Hashtable Hash(params object[] args)
@@ -122,29 +122,29 @@ public class iTween : MonoBehaviour
 				Vector3 target = Resolve(args, "rotation", from);
 				to = new Vector3(from.x + DeltaAngle(from.x, target.x), from.y + DeltaAngle(from.y, target.y), from.z + DeltaAngle(from.z, target.z));
 				break;
-			case "rotateby": from = transform.localEulerAngles; to = from + Amount(args) * 360f; break;
-			case "punchposition": from = transform.localPosition; to = Amount(args); break;
-			default: from = transform.localEulerAngles; to = Amount(args); break;
+			case "rotateby": to = Amount(args) * 360f; break;
+			default: to = Amount(args); break;
 		}
 	}
 
 	void Apply(float t)
 	{
 		float e = Ease(easeType, t);
-		Vector3 between = from + (to - from) * e;
 		switch (kind)
 		{
-			case "moveto": transform.position = between; break;
-			case "scaleto": transform.localScale = between; break;
-			case "rotateto": transform.eulerAngles = between; break;
-			case "rotateby": transform.localEulerAngles = between; break;
-			case "punchrotation": transform.localEulerAngles = from + to * Punch(t); break;
-			case "punchposition": transform.localPosition = from + transform.localRotation * (to * Punch(t)); break;
-			case "shakerotation":
-				float left = 1f - t;
-				transform.localEulerAngles = from + new Vector3(to.x * Shake() * left, to.y * Shake() * left, to.z * Shake() * left);
-				break;
+			case "moveto": transform.position = from + (to - from) * e; return;
+			case "scaleto": transform.localScale = from + (to - from) * e; return;
+			case "rotateto": transform.eulerAngles = from + (to - from) * e; return;
 		}
+		// The others turn or push by an offset on top of whatever else moves the object: apply its change only.
+		Vector3 offset;
+		if (kind == "rotateby") offset = to * e;
+		else if (kind == "shakerotation") offset = t >= 1f ? Vector3.zero : new Vector3(to.x * Shake(), to.y * Shake(), to.z * Shake()) * (1f - t);
+		else offset = to * Punch(t);
+		Vector3 change = offset - from;
+		from = offset;
+		if (kind == "punchposition") transform.localPosition = transform.localPosition + transform.localRotation * change;
+		else transform.localRotation = transform.localRotation * Quaternion.Euler(change);
 	}
 
 	// Keys in lower case, so "easeType" and "easetype" read alike.
@@ -179,8 +179,7 @@ public class iTween : MonoBehaviour
 
 	static float DeltaAngle(float a, float b)
 	{
-		float d = ((b - a) % 360f + 540f) % 360f - 180f;
-		return d;
+		return ((b - a) % 360f + 540f) % 360f - 180f;
 	}
 
 	// A swing that dies away: 0 at the start and at the end.
