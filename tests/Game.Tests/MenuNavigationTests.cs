@@ -169,5 +169,99 @@ namespace Game.Tests
 			Assert.True(music.isPlaying);
 			Assert.Equal(1, PlayerPrefs.GetInt("askRR"));
 		}
+
+		// A screen run by MonsterBlocks (navigation or level select), as the scene holds it; the sky and interface proxies
+		// report their parts, and the nav buttons' part (another prefab) is reported as its proxy would.
+		static GameObject BlocksScene(SceneType type, string rest)
+		{
+			GameObject camera = Make("_MainCamera", typeof(Camera));
+			Make("Point light", typeof(Light));
+			LevelSettings settings = Make("_Settings", typeof(LevelSettings)).GetComponent<LevelSettings>();
+			settings.sceneType = type;
+			settings.interactiveViewTransform = camera.transform;
+			settings.defaultBall = Make("ball", typeof(SphereCollider), typeof(Rigidbody));
+			settings.defaultBall.transform.position = new Vector3(0, -500, 0);
+			Make("InterfaceCamera", typeof(Camera), typeof(RayCastManager)).GetComponent<RayCastManager>().swipeController = Make("ThumbSliderObject", typeof(ThumbSlider));
+			Make("_topStarDisplay", typeof(TextDisplay));
+			GameObject sounds = Make("sounds", typeof(AudioSource), typeof(SoundDescription));
+			sounds.audio.clip = new AudioClip();
+			SoundDescription voice = sounds.GetComponent<SoundDescription>();
+			voice.hitSound = voice.openSound = voice.spitSound = voice.scareSound = sounds.audio;
+			GameObject engine = Make("_GameEngine", typeof(BlockManager), typeof(MonsterBlocks));
+			BlockManager blocks = engine.GetComponent<BlockManager>();
+			blocks.hitSounds = blocks.voiceSounds = blocks.chirpSounds = sounds;
+			Make("sky", typeof(GameSkyProxy));
+			GameObject ui = new GameObject("interface");
+			ui.AddComponent<GameInterfaceProxy>().skipLoad = true;
+			GameObject holder = new GameObject(rest);
+			holder.SetActive(false);
+			holder.AddComponent(rest);
+			return holder;
+		}
+
+		static void Ready()
+		{
+			Engine.Step(0.1f);
+			NotificationCenter.DefaultCenter().PostNotification(null, "OnResourceLoaded", "nav");
+			Engine.Run(1.2f, 0.1f);
+		}
+
+		static ZoneDescription[] Navigation()
+		{
+			GameObject nav = BlocksScene(SceneType.NAVIGATION, "NavigationController");
+			nav.GetComponent<NavigationController>().levelSetBlock = (GameObject) Resources.Load("LevelData/LevelSetBlock");
+			nav.SetActive(true);
+			Ready();
+			return (ZoneDescription[]) UnityEngine.Object.FindObjectsOfType(typeof(ZoneDescription));
+		}
+
+		static void Stars(int set, int levels, int stars)
+		{
+			UnityScript.Lang.Array names = ((LevelSet) LevelManager.GetInstance().sets[set]).levels;
+			for (int i = 0; i < levels; i++) PlayerPrefs.SetInt(((Level) names[i]).name + "_stars", stars);
+		}
+
+		static void Touch(TouchPhase phase, float x, float dx = 0)
+		{
+			Input.touches = new[] { new Touch { phase = phase, position = new Vector2(x, 160), deltaPosition = new Vector2(dx, 0) } };
+			Engine.Step(0.1f);
+			Input.touches = new Touch[0];
+		}
+
+		[Fact]
+		public void GradeNavigation_ThumbnailsPerGradeSlideEnablesItsMonsterAndAHitOpensItsLevels()
+		{
+			List<string> loads = Host();
+			Stars(0, 10, 3);
+			ZoneDescription[] zones = Navigation();
+			Assert.Equal(5, zones.Length);
+			Assert.Equal("grade 1", zones[0].display1.displayText);
+			Assert.Equal("10/20", zones[0].display2.displayText);
+			Assert.Equal("A Brave Effort", zones[0].display3.displayText);
+			Assert.Equal("0/20", zones[1].display2.displayText);
+			Assert.Equal("grade 3 locked", zones[2].displayLocked1.displayText);
+			Assert.Equal("complete grade 2 to unlock", zones[2].displayLocked2.displayText);
+			Assert.Equal("Coming Soon", zones[4].display2.displayText);
+			NavigationBlock[] monsters = (NavigationBlock[]) UnityEngine.Object.FindObjectsOfType(typeof(NavigationBlock));
+			Assert.Equal(new[] { false, true, true, true, true }, Array.ConvertAll(monsters, m => m.rigidbody.isKinematic));
+
+			Touch(TouchPhase.Began, 400);
+			Touch(TouchPhase.Moved, 350, -50);
+			Touch(TouchPhase.Moved, 100, -250);
+			Touch(TouchPhase.Ended, 100);
+			Assert.Equal(2, PlayerPrefs.GetInt("lastViewZone"));
+			Assert.Equal(new[] { true, false, true, true, true }, Array.ConvertAll(monsters, m => m.rigidbody.isKinematic));
+			Engine.Run(1f, 0.1f);
+			Assert.Equal(-16, GameObject.Find("_MainCamera").transform.position.x, 3);
+
+			Touch(TouchPhase.Began, 240);
+			Touch(TouchPhase.Ended, 240);
+			Projectile ball = (Projectile) UnityEngine.Object.FindObjectOfType(typeof(Projectile));
+			ball.SendMessage("OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { otherCollider = monsters[1].collider } } });
+			Engine.Run(1f, 0.1f);
+			Assert.Equal(1, LevelManager.GetInstance().currentSetId);
+			LevelManager.GetInstance().currentSetId = 0;
+			Assert.Equal(new[] { "SceneHopper", "LevelSelector" }, loads);
+		}
 	}
 }
