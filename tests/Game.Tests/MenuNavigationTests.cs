@@ -179,6 +179,8 @@ namespace Game.Tests
 			LevelSettings settings = Make("_Settings", typeof(LevelSettings)).GetComponent<LevelSettings>();
 			settings.sceneType = type;
 			settings.interactiveViewTransform = camera.transform;
+			settings.useMainSceneRayCast = type == SceneType.SELECT;
+			camera.transform.position = new Vector3(0, 4, -20);
 			settings.defaultBall = Make("ball", typeof(SphereCollider), typeof(Rigidbody));
 			settings.defaultBall.transform.position = new Vector3(0, -500, 0);
 			Make("InterfaceCamera", typeof(Camera), typeof(RayCastManager)).GetComponent<RayCastManager>().swipeController = Make("ThumbSliderObject", typeof(ThumbSlider));
@@ -221,9 +223,9 @@ namespace Game.Tests
 			for (int i = 0; i < levels; i++) PlayerPrefs.SetInt(((Level) names[i]).name + "_stars", stars);
 		}
 
-		static void Touch(TouchPhase phase, float x, float dx = 0)
+		static void Touch(TouchPhase phase, float x, float dx = 0, float y = 160)
 		{
-			Input.touches = new[] { new Touch { phase = phase, position = new Vector2(x, 160), deltaPosition = new Vector2(dx, 0) } };
+			Input.touches = new[] { new Touch { phase = phase, position = new Vector2(x, y), deltaPosition = new Vector2(dx, 0) } };
 			Engine.Step(0.1f);
 			Input.touches = new Touch[0];
 		}
@@ -262,6 +264,45 @@ namespace Game.Tests
 			Assert.Equal(1, LevelManager.GetInstance().currentSetId);
 			LevelManager.GetInstance().currentSetId = 0;
 			Assert.Equal(new[] { "SceneHopper", "LevelSelector" }, loads);
+		}
+
+		static void Tap(Component target)
+		{
+			Vector3 p = GameObject.Find("_MainCamera").camera.WorldToScreenPoint(target.transform.position);
+			Touch(TouchPhase.Began, p.x, 0, p.y);
+			Touch(TouchPhase.Ended, p.x, 0, p.y);
+		}
+
+		[Fact]
+		public void LevelSelect_LaysOutTheGradesLevelsWithTheirStatusAndATouchLoadsAnOpenOne()
+		{
+			List<string> loads = Host();
+			ScoreData2.GetInstance().scoreMode = ScoreMode.STARS;
+			Stars(0, 2, 1);
+			Stars(0, 1, 3);
+			GameObject drawer = BlocksScene(SceneType.SELECT, "LevelBlockDrawer");
+			drawer.GetComponent<LevelBlockDrawer>().block = ((GameObject) Resources.Load("LevelData/LevelSelectBlock")).transform;
+			drawer.SetActive(true);
+			Ready();
+			LevelSelectBlock[] blocks = (LevelSelectBlock[]) UnityEngine.Object.FindObjectsOfType(typeof(LevelSelectBlock));
+			Array.Reverse(blocks);
+			Assert.Equal(20, blocks.Length);
+			Assert.Equal(new Vector3(4, 7, 2.44f), blocks[0].transform.position);
+			Assert.Equal(new Vector3(-4, 1, 2.44f), blocks[19].transform.position);
+			Assert.Equal("20", blocks[19].levelDisplayNumber.displayText);
+			Assert.Equal(new[] { ">>>", "><<", ",,,", "?", "?" }, Array.ConvertAll(blocks[..5], b => b.levelDisplayStatus.displayText));
+			Assert.True(blocks[0].completeSkin.enabled);
+			Assert.True(blocks[2].offSkin.enabled);
+			Assert.True(blocks[3].lockedSkin.enabled);
+
+			Tap(blocks[3]);
+			Assert.Empty(loads);
+			Tap(blocks[2]);
+			Engine.Step(0.1f);
+			Assert.Equal(new[] { "SceneHopper", "Level3_Easy3" }, loads);
+			Assert.Equal(2, LevelManager.GetInstance().currentLevelId);
+			LevelManager.GetInstance().currentLevelId = 0;
+			ScoreData2.GetInstance().scoreMode = ScoreMode.HARDCORE;
 		}
 	}
 }
