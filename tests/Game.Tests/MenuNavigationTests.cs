@@ -304,5 +304,128 @@ namespace Game.Tests
 			LevelManager.GetInstance().currentLevelId = 0;
 			ScoreData2.GetInstance().scoreMode = ScoreMode.HARDCORE;
 		}
+
+		// A level's after-level buttons, as its scene holds them.
+		static void LevelScreen(string name)
+		{
+			Make("_Settings", typeof(LevelSettings));
+			Button<NextButton>("next");
+			Button<RestartButton>("restart");
+			Button<MenuButton>("menu").hideTypes = new SceneType[0];
+			Button<SkipButton>("skip");
+			Button<SkipWithTokensButton>("skipWithTokens");
+		}
+
+		static void Press(string button)
+		{
+			GameObject.Find(button).GetComponent<RollOverButton>().doAction();
+			Engine.Run(0.4f, 0.1f);
+		}
+
+		[Fact]
+		public void AfterALevel_NextRestartAndMenuGoWhereTheirCodeSays()
+		{
+			List<string> loads = Host(name => { if (name.StartsWith("Level")) LevelScreen(name); });
+			LevelManager levels = LevelManager.GetInstance();
+			levels.currentLevelId = 4;
+			Application.LoadLevel("Level5_SmallTower");
+			Engine.Step(0.1f);
+			Press("next");
+			Assert.Equal("Level6_Arches", Application.loadedLevelName);
+			Assert.Equal(5, levels.currentLevelId);
+			Press("restart");
+			Assert.Equal("Level6_Arches", Application.loadedLevelName);
+			Press("menu");
+			Assert.Equal("LevelSelector", Application.loadedLevelName);
+
+			levels.currentLevelId = 19;
+			Application.LoadLevel("Level20_Kaboom");
+			Engine.Step(0.1f);
+			Press("next");
+			Assert.Equal("LevelSetNavigation", Application.loadedLevelName);
+			Assert.Equal(1, levels.currentSetId);
+			Assert.Equal(2, PlayerPrefs.GetInt("lastViewZone"));
+			Assert.Equal(new[] { "Level5_SmallTower", "SceneHopper", "Level6_Arches", "SceneHopper", "Level6_Arches", "SceneHopper", "LevelSelector",
+				"Level20_Kaboom", "SceneHopper", "LevelSetNavigation" }, loads);
+			levels.currentSetId = levels.currentLevelId = 0;
+		}
+
+		[Fact]
+		public void LevelManager_NextPreviousAndEndOfSetEdges()
+		{
+			LevelManager levels = LevelManager.GetInstance();
+			Assert.Equal(5, levels.sets.length);
+			Assert.False(((LevelSet) levels.sets[4]).isPlayable);
+			Assert.Null(levels.GetPreviousLevel(0));
+			Assert.Equal("Level1_Training1", levels.GetPreviousLevel(1).name);
+			levels.currentSetId = 1;
+			Assert.Equal("Level20_Kaboom", levels.GetPreviousLevel(0).name);
+			Assert.Equal(20, levels.GetTotalLevelId());
+			levels.currentLevelId = 19;
+			Assert.True(levels.IsEndOfSet());
+			Assert.Equal("Level41_RulerBarriers", levels.GetNextLevel().name);
+			levels.IncrementLevel();
+			Assert.Equal(19, levels.currentLevelId);
+			Assert.Equal("Level60_TheSwitchMesh", levels.GetLastLevelInSet(2).name);
+			Assert.Null(levels.GetLastLevelInSet(-1));
+			levels.currentSetId = 4;
+			Assert.Null(levels.GetNextSet());
+			levels.IncrementSet();
+			Assert.Equal(4, levels.currentSetId);
+			levels.currentSetId = levels.currentLevelId = 0;
+		}
+
+		[Fact]
+		public void TotalsOnScreen_StarDisplayAndDisplayTotalStarsInBothModes()
+		{
+			Stars(0, 10, 3);
+			ScoreData2.GetInstance().scoreMode = ScoreMode.STARS;
+			TextDisplay[] texts = Totals();
+			Assert.Equal(new[] { "30>", "total>30/255", "Grade 1 >30/60" }, Array.ConvertAll(texts, t => t.displayText));
+			ScoreData2.GetInstance().scoreMode = ScoreMode.HARDCORE;
+			texts = Totals();
+			Assert.Equal(new[] { "", "Grade 1 = 10/20", "Grade 1 = 10/20" }, Array.ConvertAll(texts, t => t.displayText));
+		}
+
+		static TextDisplay[] Totals()
+		{
+			TextDisplay[] texts = { Make("stars", typeof(TextDisplay)).GetComponent<TextDisplay>(), Make("total", typeof(TextDisplay)).GetComponent<TextDisplay>(), Make("grade", typeof(TextDisplay)).GetComponent<TextDisplay>() };
+			Make("starDisplay", typeof(StarDisplay)).GetComponent<StarDisplay>().starDisplay = texts[0];
+			DisplayTotalStars total = Make("totalStars", typeof(DisplayTotalStars)).GetComponent<DisplayTotalStars>();
+			total.myText = texts[1];
+			total.displayFullAmount = true;
+			Make("gradeStars", typeof(DisplayTotalStars)).GetComponent<DisplayTotalStars>().myText = texts[2];
+			Engine.Step(0.1f);
+			return texts;
+		}
+
+		[Fact]
+		public void ScoreData2_UnlocksZonesByStarsOrPurchaseAndCountsCompletion()
+		{
+			ScoreData2 data = ScoreData2.GetInstance();
+			DisplayAchievement popUp = Make("DisplayAchievement", typeof(DisplayAchievement)).GetComponent<DisplayAchievement>();
+			Stars(1, 12, 1);
+			Stars(0, 10, 3);
+			data.updateUnlockZones();
+			Assert.Equal(new[] { true, true, false, false, false }, Array.ConvertAll(new[] { 0, 1, 2, 3, 4 }, data.isZoneUnlocked));
+			Assert.Equal(0, popUp.myQueue.length);
+			data.unlockZone(2, true);
+			Assert.True(data.isZoneUnlocked(2));
+			Assert.Equal(1, PlayerPrefs.GetInt("zone2_unlockalllevels"));
+			Assert.Equal(1, popUp.myQueue.length);
+			data.lockZone(2);
+			Assert.False(data.isZoneUnlocked(2));
+			Assert.Equal(120, data.getLockLimit(3));
+			Assert.Equal(9999, data.getLockLimit(9));
+
+			Assert.Equal(new[] { 50, 60, 0, 0, 0, 0 }, Array.ConvertAll(new[] { 0, 1, 2, 3, 4, 9 }, data.getZoneCompletionStatus));
+			Assert.Equal(new[] { 50, 0, 0 }, Array.ConvertAll(new[] { 0, 1, 9 }, data.getZoneCompletionStatusStars));
+			Assert.Equal(10, data.getAllLevelsCompleted());
+			Assert.Equal(42, data.getAllStarsAchieved());
+			Assert.Equal(255, data.getAllStarsTotal());
+			Assert.False(data.getAllZonesCompleted());
+			for (int zone = 0; zone < 4; zone++) data.setZoneComplete(zone);
+			Assert.True(data.getAllZonesCompleted());
+		}
 	}
 }
