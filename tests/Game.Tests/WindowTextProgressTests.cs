@@ -1,0 +1,108 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class WindowTextProgressTests : Scene
+	{
+		static void Touch(Camera camera, GameObject button)
+		{
+			Vector3 p = camera.WorldToScreenPoint(button.transform.position);
+			foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
+			{
+				Input.touches = new[] { new Touch { position = new Vector2(p.x, p.y), phase = phase } };
+				Engine.Step(0.1f);
+			}
+			Input.touches = new Touch[0];
+		}
+
+		static string Message() { return (WindowSystem.GetInstance().currentWindow.GetComponentInChildren(typeof(DynamicText)) as DynamicText).message; }
+
+		[Fact]
+		public void ProgressRules_TotalsUnlockCompletionAndOldSaves()
+		{
+			ScoreData2 score = ScoreData2.GetInstance();
+			Assert.Equal(255, score.getAllStarsTotal());
+			Assert.Equal(new[] { 60, 60, 60, 75, 0 }, new[] { 0, 1, 2, 3, 4 }.Select(score.getZoneStarsTotal));
+
+			PlayerPrefs.SetInt("World1_level1_stars", 3);
+			PlayerPrefs.SetInt("World4_level2_stars", 2);
+			score.convertOldStars();
+			Assert.Equal(3, score.getStarsForLevel("Level1_Training1"));
+			Assert.Equal(1, PlayerPrefs.GetInt("Level1_Training1_unlock"));
+			Assert.Equal(2, score.getStarsForLevel("Level62_SupersizeMe"));
+
+			score.setZoneNearlyPerfect(0, 19);
+			score.updateUnlockZones();
+			Assert.Equal(59, score.getAllStarsAchieved());
+			Assert.True(score.isZoneUnlocked(1));
+			Assert.False(score.isZoneUnlocked(2));
+			Assert.Equal(95, score.getZoneCompletionStatus(0));
+			Assert.Equal(4, score.getZoneCompletionStatus(3));
+			Assert.Equal(0, score.getZoneCompletionStatusStars(3));
+			Assert.False(score.getAllZonesCompleted());
+		}
+
+		[Fact]
+		public void BitmapText_OneQuadPerLetterPlacedByAlignmentAndKerning()
+		{
+			TextDisplay text = Make("text", typeof(TextDisplay)).GetComponent<TextDisplay>();
+			text.kerning = 0.1f;
+			// font metrics: a 0.58, b 0.62, n (space) 0.68, c 0.58 of 50 wide; letters run along -x
+			float a = 29.1f, b = 31.1f, space = 34.1f, all = a + b + space + 29.1f;
+			var expected = new[] {
+				(TextChunkAlign.LEFT, 0f), (TextChunkAlign.RIGHT, all), (TextChunkAlign.CENTER, all / 2) };
+			foreach (var (align, shift) in expected)
+			{
+				text.align = align;
+				text.DrawText("ab c");
+				SpriteDefinition[] letters = text.GetComponent<TextModel>().letters;
+				Assert.Equal(new[] { "a", "b", "c" }, letters.Select(l => l.letter));
+				float[] x = { shift - 14.5f, shift - a - 14.5f, shift - a - b - space - 14.5f };
+				Assert.Equal(x, letters.Select(l => l.position.x), (p, q) => Math.Abs(p - q) < 1e-3f);
+				Assert.Equal(12, text.GetComponent<MeshFilter>().mesh.vertices.Length);
+			}
+		}
+
+		[Fact]
+		public void ConfirmWindow_CallsBackAndClosesWhileInteractionIsLocked()
+		{
+			Make("_MainCamera", typeof(Camera));
+			Make("Point light", typeof(Light));
+			MonsterBlocks game = Make("_GameEngine", typeof(BlockManager), typeof(MonsterBlocks)).GetComponent<MonsterBlocks>();
+			var enabled = typeof(MonsterBlocks).GetField("interactionEnabled", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			bool confirmed = false;
+			WindowSystem.GetInstance().launchWindow("IntermediateWindow", "Spend 2 Monster Tokens to skip this level?", () => confirmed = true);
+			GameObject window = WindowSystem.GetInstance().currentWindow;
+			Assert.Equal("Spend 2 Monster Tokens to skip this level?", Message());
+			Assert.False((bool) enabled.GetValue(game));
+
+			Touch(window.GetComponentInChildren(typeof(Camera)) as Camera, window.transform.Find("Confirm").gameObject);
+			Assert.True(confirmed);
+			Assert.True(window == null);
+			Assert.True((bool) enabled.GetValue(game));
+		}
+
+		[Fact]
+		public void Achievements_PopUpQueueAndGradeFullGivesFourTokensWithAWindow()
+		{
+			Assert.Equal(6, CurrencyManager.GetInstance().GetAmount());
+			AchievementHandler.GetInstance().reportAchievement(GCACHIEVEMENTS.UNLOCK_ZONE_2);
+			Engine.Step(0.1f);
+			DisplayAchievement popUp = DisplayAchievement.GetInstance();
+			Assert.Equal("Grade 2 unlocked", popUp.displayText.displayText);
+			Assert.True(popUp.GetComponent<AudioSource>().isPlaying);
+			Assert.True(popUp.GetComponentInChildren(typeof(MeshRenderer)).renderer.enabled);
+
+			AchievementHandler.GetInstance().reportAchievement(GCACHIEVEMENTS.COMPLETE_ZONE_1_FULL);
+			Assert.Equal("Grade 2 unlocked", popUp.displayText.displayText);
+			Assert.Equal(10, CurrencyManager.GetInstance().GetAmount());
+			Assert.Equal("You have just earned 4 Monster Tokens!", Message());
+
+			for (int i = 0; i < 15; i++) Engine.Step(0.5f);
+			Assert.Equal("Grade 1 Top of the Class", popUp.displayText.displayText);
+		}
+	}
+}
