@@ -69,7 +69,7 @@ public class BlockManager : UnityEngine.MonoBehaviour {
             UnityEngine.GameObject o = UnityEngine.GameObject.Find("GameOverBookDisplay");
             if (o != null)
             {
-                scoreBoard = ((GameScoreBoard)o.GetComponent("GameScoreBoard"));
+                scoreBoard = ((GameScoreBoard)o.GetComponent(typeof(GameScoreBoard)));
             }
             else
             {
