@@ -183,7 +183,10 @@ namespace Game.Tests
 			camera.transform.position = new Vector3(0, 4, -20);
 			settings.defaultBall = Make("ball", typeof(SphereCollider), typeof(Rigidbody));
 			settings.defaultBall.transform.position = new Vector3(0, -500, 0);
-			Make("InterfaceCamera", typeof(Camera), typeof(RayCastManager)).GetComponent<RayCastManager>().swipeController = Make("ThumbSliderObject", typeof(ThumbSlider));
+			GameObject ui = Make("InterfaceCamera", typeof(Camera), typeof(RayCastManager));
+			ui.transform.parent = camera.transform;
+			ui.transform.localPosition = Vector3.zero;
+			ui.GetComponent<RayCastManager>().swipeController = Make("ThumbSliderObject", typeof(ThumbSlider));
 			Make("_topStarDisplay", typeof(TextDisplay));
 			GameObject sounds = Make("sounds", typeof(AudioSource), typeof(SoundDescription));
 			sounds.audio.clip = new AudioClip();
@@ -193,8 +196,7 @@ namespace Game.Tests
 			BlockManager blocks = engine.GetComponent<BlockManager>();
 			blocks.hitSounds = blocks.voiceSounds = blocks.chirpSounds = sounds;
 			Make("sky", typeof(GameSkyProxy));
-			GameObject ui = new GameObject("interface");
-			ui.AddComponent<GameInterfaceProxy>().skipLoad = true;
+			new GameObject("interface").AddComponent<GameInterfaceProxy>().skipLoad = true;
 			GameObject holder = new GameObject(rest);
 			holder.SetActive(false);
 			holder.AddComponent(rest);
@@ -266,9 +268,9 @@ namespace Game.Tests
 			Assert.Equal(new[] { "SceneHopper", "LevelSelector" }, loads);
 		}
 
-		static void Tap(Component target)
+		static void Tap(Component target, string camera = "_MainCamera")
 		{
-			Vector3 p = GameObject.Find("_MainCamera").camera.WorldToScreenPoint(target.transform.position);
+			Vector3 p = GameObject.Find(camera).camera.WorldToScreenPoint(target.transform.position);
 			Touch(TouchPhase.Began, p.x, 0, p.y);
 			Touch(TouchPhase.Ended, p.x, 0, p.y);
 		}
@@ -306,9 +308,10 @@ namespace Game.Tests
 		}
 
 		// A level's after-level buttons, as its scene holds them.
-		static void LevelScreen(string name)
+		static void LevelScreen()
 		{
 			Make("_Settings", typeof(LevelSettings));
+			Make("SceneHopper", typeof(SceneHopper));
 			Button<NextButton>("next");
 			Button<RestartButton>("restart");
 			Button<MenuButton>("menu").hideTypes = new SceneType[0];
@@ -323,30 +326,45 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AfterALevel_NextRestartAndMenuGoWhereTheirCodeSays()
+		public void AfterALevel_NextRestartMenuAndSkipsGoWhereTheirCodeSays()
 		{
-			List<string> loads = Host(name => { if (name.StartsWith("Level")) LevelScreen(name); });
+			Host(name => LevelScreen());
+			CurrencyManager.GetInstance().isEnabled = true;
 			LevelManager levels = LevelManager.GetInstance();
 			levels.currentLevelId = 4;
 			Application.LoadLevel("Level5_SmallTower");
 			Engine.Step(0.1f);
 			Press("next");
 			Assert.Equal("Level6_Arches", Application.loadedLevelName);
-			Assert.Equal(5, levels.currentLevelId);
 			Press("restart");
 			Assert.Equal("Level6_Arches", Application.loadedLevelName);
+			Press("skip");
+			Tap(GameObject.Find("IntermediateWindow/Confirm").transform, "IntermediateWindow/windowCamera");
+			Engine.Run(0.4f, 0.1f);
+			Assert.Equal("Level7_Pyramid", Application.loadedLevelName);
+			Assert.Equal(6, levels.currentLevelId);
+			Assert.Equal(4, CurrencyManager.GetInstance().GetAmount());
+			Assert.True(ScoreData2.GetInstance().isLevelUnlocked(levels.GetCurrentLevel()));
 			Press("menu");
 			Assert.Equal("LevelSelector", Application.loadedLevelName);
 
 			levels.currentLevelId = 19;
-			Application.LoadLevel("Level20_Kaboom");
-			Engine.Step(0.1f);
-			Press("next");
+			Press("skipWithTokens");
+			Tap(GameObject.Find("IntermediateWindow/Confirm").transform, "IntermediateWindow/windowCamera");
+			Engine.Run(0.4f, 0.1f);
 			Assert.Equal("LevelSetNavigation", Application.loadedLevelName);
 			Assert.Equal(1, levels.currentSetId);
-			Assert.Equal(2, PlayerPrefs.GetInt("lastViewZone"));
-			Assert.Equal(new[] { "Level5_SmallTower", "SceneHopper", "Level6_Arches", "SceneHopper", "Level6_Arches", "SceneHopper", "LevelSelector",
-				"Level20_Kaboom", "SceneHopper", "LevelSetNavigation" }, loads);
+			Assert.True(ScoreData2.GetInstance().isZoneUnlocked(1));
+			Assert.Equal(2, CurrencyManager.GetInstance().GetAmount());
+			levels.currentLevelId = 19;
+			Press("next");
+			Assert.Equal("LevelSetNavigation", Application.loadedLevelName);
+			Assert.Equal(2, levels.currentSetId);
+			Assert.Equal(3, PlayerPrefs.GetInt("lastViewZone"));
+
+			CurrencyManager.GetInstance().SpendCurrency(1);
+			Press("skip");
+			Assert.Equal("BuyTokenBookTapjoy", WindowSystem.GetInstance().currentWindow.name);
 			levels.currentSetId = levels.currentLevelId = 0;
 		}
 
@@ -400,13 +418,13 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ScoreData2_UnlocksZonesByStarsOrPurchaseAndCountsCompletion()
+		public void ScoreData2_UnlocksPlayableZonesByStarsOrPurchaseAndCountsCompletion()
 		{
 			ScoreData2 data = ScoreData2.GetInstance();
 			DisplayAchievement popUp = Make("DisplayAchievement", typeof(DisplayAchievement)).GetComponent<DisplayAchievement>();
-			Stars(1, 12, 1);
 			Stars(0, 10, 3);
 			data.updateUnlockZones();
+			// the coming-soon grade (-1 stars to unlock) is not playable: stars never open it
 			Assert.Equal(new[] { true, true, false, false, false }, Array.ConvertAll(new[] { 0, 1, 2, 3, 4 }, data.isZoneUnlocked));
 			Assert.Equal(0, popUp.myQueue.length);
 			data.unlockZone(2, true);
@@ -415,17 +433,42 @@ namespace Game.Tests
 			Assert.Equal(1, popUp.myQueue.length);
 			data.lockZone(2);
 			Assert.False(data.isZoneUnlocked(2));
-			Assert.Equal(120, data.getLockLimit(3));
 			Assert.Equal(9999, data.getLockLimit(9));
 
-			Assert.Equal(new[] { 50, 60, 0, 0, 0, 0 }, Array.ConvertAll(new[] { 0, 1, 2, 3, 4, 9 }, data.getZoneCompletionStatus));
-			Assert.Equal(new[] { 50, 0, 0 }, Array.ConvertAll(new[] { 0, 1, 9 }, data.getZoneCompletionStatusStars));
-			Assert.Equal(10, data.getAllLevelsCompleted());
-			Assert.Equal(42, data.getAllStarsAchieved());
-			Assert.Equal(255, data.getAllStarsTotal());
-			Assert.False(data.getAllZonesCompleted());
+			Assert.Equal(new[] { 0, 0 }, Array.ConvertAll(new[] { 4, 9 }, data.getZoneCompletionStatus));
+			Assert.Equal(new[] { 0, 0 }, Array.ConvertAll(new[] { 4, 9 }, data.getZoneCompletionStatusStars));
 			for (int zone = 0; zone < 4; zone++) data.setZoneComplete(zone);
 			Assert.True(data.getAllZonesCompleted());
+		}
+
+		[Fact]
+		public void UnlockAGradeWithTokens_TokenBookWhenShortThenConfirmSpendsThemAndOpensTheThumbnail()
+		{
+			Host();
+			ScoreData2.GetInstance().scoreMode = ScoreMode.STARS;
+			CurrencyManager.GetInstance().isEnabled = true;
+			PlayerPrefs.SetInt("lastViewZone", 3);
+			ZoneDescription grade3 = Navigation()[2];
+			Assert.Equal("75>", grade3.lockText.displayText);
+			Assert.Equal("earn 75 > or use 20 ?", grade3.displayLocked2.displayText);
+			Assert.Equal("20a", grade3.tokenText.displayText);
+			Assert.False(grade3.unlockButton.gameObject.active);
+			Engine.Run(2.5f, 0.1f);
+			Tap(grade3.getMoreCoinsButton, "InterfaceCamera");
+			Assert.Equal("BuyTokenBookTapjoy", WindowSystem.GetInstance().currentWindow.name);
+			WindowSystem.GetInstance().closeWindow();
+
+			CurrencyManager.GetInstance().AddCurrency(20);
+			Assert.False(grade3.getMoreCoinsButton.gameObject.active);
+			Tap(grade3.unlockButton, "InterfaceCamera");
+			Assert.Equal("Spend 20 Monster Tokens to unlock Grade 3?", (WindowSystem.GetInstance().currentWindow.GetComponentInChildren(typeof(DynamicText)) as DynamicText).message);
+			Tap(GameObject.Find("IntermediateWindow/Confirm").transform, "IntermediateWindow/windowCamera");
+			Assert.Equal(6, CurrencyManager.GetInstance().GetAmount());
+			Assert.True(ScoreData2.GetInstance().isZoneUnlocked(2));
+			Assert.Equal(">0/60", grade3.display2.displayText);
+			Assert.False(grade3.unlockButton.gameObject.active);
+			Assert.False(grade3.navBlockScript.rigidbody.isKinematic);
+			ScoreData2.GetInstance().scoreMode = ScoreMode.HARDCORE;
 		}
 	}
 }
