@@ -50,33 +50,39 @@ public class ServerStandIn : IDisposable
 			HttpListenerContext context;
 			try { context = listener.GetContext(); }
 			catch (Exception) { return; }
-			HttpListenerRequest request = context.Request;
-			string file = Path.GetFileName(request.Url.AbsolutePath);
 			byte[] answer;
-			if (file == "purchase_get.php")
+			try { answer = Answer(context); }
+			catch (Exception)
 			{
-				string form = new StreamReader(request.InputStream).ReadToEnd();
-				answer = Encoding.UTF8.GetBytes(Tokens(HttpUtility.ParseQueryString(form)["user_id"]));
+				context.Response.StatusCode = 400;
+				answer = Encoding.UTF8.GetBytes("error");
 			}
-			else if (file == "tapjoy_callback.php")
+			try
 			{
-				lock (earned)
-				{
-					string user = request.QueryString["snuid"];
-					earned[user] = (earned.TryGetValue(user, out int had) ? had : 0) + int.Parse(request.QueryString["currency"]);
-				}
-				answer = Encoding.UTF8.GetBytes("OK");
+				context.Response.OutputStream.Write(answer, 0, answer.Length);
+				context.Response.Close();
 			}
-			else if (File.Exists(Path.Combine(folder, file)))
-				answer = File.ReadAllBytes(Path.Combine(folder, file));
-			else
-			{
-				context.Response.StatusCode = 404;
-				answer = new byte[0];
-			}
-			context.Response.OutputStream.Write(answer, 0, answer.Length);
-			context.Response.Close();
+			catch (Exception) { }   // the asker has gone
 		}
+	}
+
+	byte[] Answer(HttpListenerContext context)
+	{
+		HttpListenerRequest request = context.Request;
+		string file = Path.GetFileName(request.Url.AbsolutePath);
+		if (file == "purchase_get.php")
+			return Encoding.UTF8.GetBytes(Tokens(HttpUtility.ParseQueryString(new StreamReader(request.InputStream).ReadToEnd())["user_id"]));
+		if (file == "tapjoy_callback.php")
+		{
+			string user = request.QueryString["snuid"];
+			int tokens = int.Parse(request.QueryString["currency"]);
+			lock (earned) earned[user] = (earned.TryGetValue(user, out int had) ? had : 0) + tokens;
+			return Encoding.UTF8.GetBytes("OK");
+		}
+		if (File.Exists(Path.Combine(folder, file)))
+			return File.ReadAllBytes(Path.Combine(folder, file));
+		context.Response.StatusCode = 404;
+		return new byte[0];
 	}
 
 	// The tokens recorded for the user, handed over once.
@@ -96,7 +102,7 @@ public class ServerStandIn : IDisposable
 		int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
 		using (new ServerStandIn(port))
 		{
-			Console.WriteLine("Serving on 127.0.0.1:" + port + "; set UNITY_WWW_HOST=127.0.0.1:" + port + "");
+			Console.WriteLine("Serving on 127.0.0.1:" + port + "; set UNITY_WWW_HOST=127.0.0.1:" + port);
 			Thread.Sleep(Timeout.Infinite);
 		}
 	}

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Net.Http;
 using UnityEngine;
 using Xunit;
 
@@ -15,11 +14,11 @@ namespace Game.Tests
 		// The servers' stand-in on a free port, the game's requests pointed at it; disposing stops it.
 		sealed class Servers : IDisposable
 		{
-			public readonly int port = ServerStandIn.FreePort();
 			readonly ServerStandIn server;
 
 			public Servers()
 			{
+				int port = ServerStandIn.FreePort();
 				server = new ServerStandIn(port);
 				Environment.SetEnvironmentVariable("UNITY_WWW_HOST", "127.0.0.1:" + port);
 			}
@@ -66,7 +65,7 @@ namespace Game.Tests
 		[Fact]
 		public void EarnTokensByOffers_TapjoyOffersThenTheTokenServerCreditsWhatItAnswers()
 		{
-			using (Servers servers = new Servers())
+			using (new Servers())
 			{
 				CurrencyManager tokens = CurrencyManager.GetInstance();
 				Assert.Equal(6, tokens.GetAmount());
@@ -78,7 +77,7 @@ namespace Game.Tests
 				Assert.Equal(1, PlayerPrefs.GetInt("isCheckPurchases"));
 
 				// an offer is done: the offer wall's server tells the token server; the player comes back to the game
-				new HttpClient().GetStringAsync("http://127.0.0.1:" + servers.port + "/tapjoy_callback.php?snuid=" + tokens.GetUserId() + "&currency=5").Wait();
+				Assert.Equal("OK", new WWW("http://tokens.example/tapjoy_callback.php?snuid=" + tokens.GetUserId() + "&currency=5").text);
 				tokens.OnApplicationPause(false);
 				StepUntil(() => PlayerPrefs.GetInt("isCheckPurchases") == 0);
 				Assert.Equal(11, tokens.GetAmount());
