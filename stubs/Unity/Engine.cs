@@ -114,7 +114,7 @@ namespace UnityEngine
 				if (!invokes.Remove(i)) continue;
 				if (i.owner.destroyed) continue;
 				if (i.repeat >= 0) invokes.Add((i.owner, i.method, i.time + Math.Max(i.repeat, 1e-3f), i.repeat));
-				if (i.owner.gameObject.activeInHierarchy) Messages.Call(i.owner, i.method);
+				Messages.Call(i.owner, i.method); // as Unity: an Invoke fires on a deactivated object too
 			}
 		}
 

@@ -75,7 +75,7 @@ public class Travelator : MonoBehaviour
 	{
 		speed = startSpeed;
 		displace.y = speed;
-		if(speed != 0){
+		if(speed == 0){
 			
 			TravelatorSound.GetInstance().removeTravelator(this);
 			Rigidbody[] rigidbodies = FindObjectsOfType(typeof(Rigidbody)) as Rigidbody[];
