@@ -50,6 +50,7 @@ public class SoftBodyScript : MonoBehaviour
 					used = true;
 					ballList.Add(go);
 					UnityRuntimeServices.Update(d, go);
+					break;
 				}
 			}
 			if (!used)

@@ -275,5 +275,262 @@ namespace Game.Tests
 			Engine.Run(1);
 			Assert.Equal(-10f, slider.viewRotation, 3);
 		}
+
+		// The level's driver (MonsterBlocks) beside its engine, with the scene's light and star display.
+		static MonsterBlocks Driven(SceneType type)
+		{
+			BlockManager bm = Level(type);
+			Make("Point light", typeof(Light));
+			Make("_topStarDisplay");
+			return bm.gameObject.AddComponent<MonsterBlocks>();
+		}
+
+		static Mesh Tetrahedron()
+		{
+			return new Mesh
+			{
+				vertices = new[] { new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1), new Vector3(0, 0, 0) },
+				triangles = new[] { 0, 1, 2, 0, 3, 1, 4, 2, 3, 1, 3, 2 }
+			};
+		}
+
+		static void Click(float x, float guiY)
+		{
+			Input.mousePosition = new Vector3(x, Screen.height - guiY, 0);
+			Input.mouseButtons.Add(0);
+			Engine.Step(0.05f);
+			Input.mouseButtons.Clear();
+			Engine.Step(0.05f);
+		}
+
+		[Fact]
+		public void Sky_LoadsAndTurnsWithTheWind()
+		{
+			Driven(SceneType.INTRO);
+			Make("sky", typeof(GameSkyProxy)).GetComponent<GameSkyProxy>().display = DISPLAY.MENU;
+			Material water = new Material();
+			MaterialOffsetController flow = Make("water", typeof(MaterialOffsetController)).GetComponent<MaterialOffsetController>();
+			flow.materials = new[] { water };
+			flow.displace = new[] { new Vector2(0.5f, 0) };
+			flow.offset = new[] { Vector2.zero };
+			Engine.Run(0.5f);
+			SkyCamera sky = GameObject.Find("_GameSkyTube").GetComponent<SkyCamera>();
+			Assert.Equal(3, UnityEngine.Object.FindObjectsOfType(typeof(MeshRenderer)).Count(r => r.name.StartsWith("bgPlane")));
+			float before = sky.materials[0].mainTextureOffset.x;
+			sky.bgWindScale = 1;
+			Engine.Run(1);
+			Assert.True(sky.materials[0].mainTextureOffset.x > before + 0.01f);
+			Assert.Equal(0.75f, water.mainTextureOffset.x, 2);
+		}
+
+		[Fact]
+		public void SmallAnimations_RotateTweenSwapFacesAndBurst()
+		{
+			UnityEngine.Random.InitState(3);
+			GameObject spinner = Make("spinner", typeof(IntervalRotation));
+			Make("turner", typeof(RotateModel)).GetComponent<RotateModel>().speedFactor = 90;
+			GameObject turner = GameObject.Find("turner");
+			GameObject delayed = Make("delayed", typeof(AnimationDelay));
+			Animation anim = Make("wave", typeof(Animation)).GetComponent<Animation>();
+			anim.clips = new[] { "wave" };
+			anim.transform.parent = delayed.transform;
+			GameObject holder = Make("holder");
+			LoaderFace loader = Make("loader", typeof(LoaderFace)).GetComponent<LoaderFace>();
+			loader.parentGo = holder;
+			loader.faces = Enumerable.Range(0, 3).Select(i => Make("face" + i, typeof(MeshRenderer)).GetComponent<Renderer>()).ToArray();
+			GameObject camera = Make("camera", typeof(TweenCamera));
+			TweenController message = Make("message", typeof(TweenController)).GetComponent<TweenController>();
+			message.setup();
+			Assert.False(message.gameObject.activeInHierarchy);
+			message.TweenInOut();
+			GameObject burst = Make("burst", typeof(GameOverStarBurst));
+			burst.GetComponent<GameOverStarBurst>().sparkle = Make("sparkle");
+			Engine.Step(0.05f);
+			Assert.Equal(0.001f, anim["wave"].speed);
+
+			Engine.Run(6);
+			Assert.Equal(180f, spinner.transform.eulerAngles.y, 1);
+			Assert.True(Quaternion.Angle(Quaternion.Euler(0, 90f * 6.05f, 0), turner.transform.rotation) < 1);
+			Assert.True(anim.IsPlaying("wave") && anim["wave"].speed == 1);
+			Assert.Single(loader.faces, f => f.enabled);
+			Assert.Equal(new Vector3(0.03f, 13f, -0.05f), camera.transform.position);
+			Assert.True(message.gameObject.activeInHierarchy);
+			Assert.Equal(Vector3.zero, message.transform.position);
+			Assert.Equal(2, GameObject.FindObjectsOfType(typeof(Transform)).Count(t => t.name == "sparkle(Clone)"));
+		}
+
+		[Fact]
+		public void ScreenFit_CameraScalerFieldOfViewByAspectAndOrientation()
+		{
+			Screen.width = 320;
+			Screen.height = 480;
+			Input.deviceOrientation = DeviceOrientation.Portrait;
+			try
+			{
+				GameObject scaled = Make("scaled", typeof(Camera), typeof(CameraScaler));
+				Driven(SceneType.INTRO);
+				Engine.Step(0.05f);
+				Assert.Equal(60f, scaled.camera.fieldOfView, 2);
+				Assert.Equal(60f, GameObject.Find("_MainCamera").camera.fieldOfView, 2);
+				Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
+
+				Screen.width = 480;
+				Screen.height = 320;
+				Engine.Step(0.05f);
+				Assert.Equal(60f * 0.87f, GameObject.Find("_MainCamera").camera.fieldOfView, 2);
+			}
+			finally
+			{
+				Screen.width = 480;
+				Screen.height = 320;
+				Input.deviceOrientation = DeviceOrientation.LandscapeLeft;
+				Screen.orientation = ScreenOrientation.LandscapeLeft;
+			}
+		}
+
+		[Fact]
+		public void DropGame_TiltsFallsFollowsTheBallAndEndsOnTheTopTrigger()
+		{
+			GameObject cam = Make("_MainCamera", typeof(Camera));
+			cam.transform.position = new Vector3(0, 0, -20);
+			Input.acceleration = new Vector3(0, 0, -1);
+			GameObject ball = Make("ball", typeof(SphereCollider), typeof(Rigidbody));
+			GameObject shelf = Make("shelf", typeof(Shelf));
+			shelf.GetComponent<Shelf>().block = Make("plank", typeof(BoxCollider));
+			ShelfMaker maker = Make("shelves", typeof(ShelfMaker)).GetComponent<ShelfMaker>();
+			maker.shelfPrefab = shelf;
+			GameObject game = new GameObject("drop");
+			game.SetActive(false);
+			DropEngine drop = game.AddComponent<DropEngine>();
+			drop.shelfMaker = maker;
+			drop.holder = Make("holder").transform;
+			drop.ball = ball.transform;
+			drop.rb = ball.rigidbody;
+			game.SetActive(true);
+			GameObject top = Make("top", typeof(BoxCollider), typeof(TopTrigger));
+
+			Input.acceleration = new Vector3(0.3f, 0, -1);
+			ball.transform.position = new Vector3(10, 0, 0);
+			Engine.Run(16);
+			Assert.True(ball.rigidbody.velocity.x < 0);
+			Assert.Equal(-32f, drop.holder.position.y, 0);
+			Assert.True(cam.transform.forward.x > 0);
+			Transform[] shelves = GameObject.FindObjectsOfType(typeof(Shelf)).Select(s => ((Shelf) s).transform).Where(t => t.name == "shelf(Clone)").ToArray();
+			Assert.Equal(20, shelves.Length);
+			Assert.Equal(-40f, shelves.Min(t => t.position.y));
+
+			top.SendMessage("OnCollisionEnter", new Collision { collider = ball.collider });
+			Assert.Equal("GeekClassicsGameOver", Application.loadedLevelName);
+		}
+
+		[Fact]
+		public void SoftBodies_ABallPerVertexJoinedAlongTrianglesAndTheMeshFollows()
+		{
+			GameObject soft = Make("soft", typeof(MeshFilter), typeof(MeshRenderer));
+			soft.GetComponent<MeshFilter>().mesh = Tetrahedron();
+			soft.AddComponent<SoftBodyScript>();
+			GameObject blob = Make("blob", typeof(MeshFilter), typeof(MeshRenderer));
+			blob.GetComponent<MeshFilter>().mesh = Tetrahedron();
+			BlobController controller = blob.AddComponent<BlobController>();
+			controller.ballObject = Make("blobBall", typeof(SphereCollider), typeof(Rigidbody), typeof(ConstantForce));
+			controller.sideguard = Make("guard").transform;
+			Make("spawner", typeof(createInstance)).GetComponent<createInstance>().pref = Make("thing");
+			GameObject.Find("spawner").GetComponent<createInstance>().pref2 = Make("other");
+			GameObject shape = Make("shape", typeof(forceSphereCollisionOn));
+			MeshCollider meshCollider = Make("part", typeof(MeshCollider)).GetComponent<MeshCollider>();
+			meshCollider.smoothSphereCollisions = true;
+			meshCollider.transform.parent = shape.transform;
+			Engine.Step(0.05f);
+
+			Rigidbody[] softBalls = GameObject.FindObjectsOfType(typeof(Rigidbody)).Cast<Rigidbody>().Where(r => r.name == "ballObject(Clone)").ToArray();
+			Assert.Equal(4, softBalls.Length);
+			Assert.Equal(12, softBalls.Sum(b => b.GetComponents(typeof(HingeJoint)).Length));
+			Rigidbody[] blobBalls = GameObject.FindObjectsOfType(typeof(Rigidbody)).Cast<Rigidbody>().Where(r => r.name == "blobBall(Clone)").ToArray();
+			Assert.Equal(4, blobBalls.Length);
+			Assert.Equal(12, blobBalls.Sum(b => b.GetComponents(typeof(HingeJoint)).Length));
+			Assert.False(meshCollider.smoothSphereCollisions);
+
+			softBalls[3].position += new Vector3(0, 0, 2);
+			blobBalls[1].position += new Vector3(0, 3, 0);
+			Engine.Step(0.05f);
+			Assert.Equal(new Vector3(-1, 0, 3), soft.GetComponent<MeshFilter>().mesh.vertices[3]);
+			Vector3 center = controller.sideguard.position;
+			Assert.Equal(blobBalls[1].position - center, blob.GetComponent<MeshFilter>().mesh.vertices[1]);
+			Assert.Equal(-30f, blobBalls[0].GetComponent<ConstantForce>().force.y);
+
+			Input.mouseButtons.Add(0);
+			Engine.Step(0.05f);
+			Assert.NotNull(GameObject.Find("thing(Clone)"));
+			Assert.NotNull(GameObject.Find("other(Clone)"));
+		}
+
+		[Fact]
+		public void MeshObjects_MeshManagerCreatesAndDrivesMeshObjects()
+		{
+			Make("meshes", typeof(MeshManager));
+			Engine.Run(0.2f);
+			MeshObject[] objects = GameObject.FindObjectsOfType(typeof(MeshObject)).Cast<MeshObject>().ToArray();
+			Assert.Equal(100, objects.Length);
+			Assert.All(objects, o => Assert.NotNull(o.GetComponent<MeshFilter>()));
+		}
+
+		[Fact]
+		public void DebugPanel_ButtonsChangeStarsTokensAndZones()
+		{
+			GameObject launcher = Make("debug", typeof(BoxCollider), typeof(DebugLaunchButton));
+			Engine.Step(0.05f);
+			Tap(launcher);
+			Assert.NotNull(GameObject.Find("Debug Panel"));
+			Assert.False(launcher.activeInHierarchy);
+			Engine.Run(1.1f);
+			Assert.True(launcher.activeInHierarchy);
+
+			ScoreData2 score = ScoreData2.GetInstance();
+			Assert.Equal(6, CurrencyManager.GetInstance().GetAmount());
+			int levels = score.getZoneLevelsTotal(0);
+			Click(20, 120);
+			Assert.Equal(levels - 1, score.getZoneStarsAchieved(0));
+			Click(20, 20);
+			Assert.Equal(0, score.getZoneStarsAchieved(0));
+			Click(200, 70);
+			Assert.Equal(16, CurrencyManager.GetInstance().GetAmount());
+			Click(20, 70);
+			Assert.Equal(6, CurrencyManager.GetInstance().GetAmount());
+			score.unlockZoneSilent(2);
+			Click(20, 370);
+			Assert.False(score.isZoneUnlocked(2));
+			Click(20, 470);
+			Assert.Null(GameObject.Find("Debug Panel"));
+		}
+
+		[Fact]
+		public void HashArray_RemovalClosesTheGapAndKeepsTheOrder()
+		{
+			HashArray list = new HashArray();
+			foreach (string item in new[] { "a", "b", "c", "d" }) list.Add(item);
+			list.RemoveAt(1);
+			list.Remove("d");
+			list.Remove("none");
+			list.Add("e");
+			Assert.Equal(new object[] { "a", "c", "e", null }, Enumerable.Range(0, 4).Select(list.Get));
+			Assert.False(list.Contains("b"));
+			list.ShuffleArray();
+			Assert.Equal(3, list.length);
+			Assert.True(list.Contains("a") && list.Contains("c") && list.Contains("e"));
+		}
+
+		[Fact]
+		public void TextDisplay_RightAndCentreAlignShiftByTheWholeAndHalfWidth()
+		{
+			float[] firstX = new[] { TextChunkAlign.LEFT, TextChunkAlign.RIGHT, TextChunkAlign.CENTER }.Select(align =>
+			{
+				TextDisplay text = Make("text", typeof(TextDisplay)).GetComponent<TextDisplay>();
+				text.align = align;
+				text.DrawText("ab c");
+				return text.GetComponent<MeshFilter>().mesh.vertices[0].x;
+			}).ToArray();
+			Assert.True(firstX[1] > firstX[0]);
+			Assert.Equal((firstX[0] + firstX[1]) / 2, firstX[2], 3);
+		}
 	}
 }
