@@ -90,6 +90,7 @@ namespace Game.Tests
 			Assert.Equal(Vector3.zero, far.velocity);
 			Assert.NotNull(GameObject.Find("bombArt(Clone)"));
 			Assert.Equal(new Vector3(1.5f, 0.15f, 1.5f), GameObject.Find("explosion(Clone)").transform.localScale);
+			Assert.True(GameObject.Find("explosion(Clone)").audio.isPlaying);
 			Assert.True(bomb.isDead());
 			Assert.Null(bomb.rigidbody);
 		}
@@ -274,6 +275,24 @@ namespace Game.Tests
 			Assert.Equal(2f, slider.viewRotation, 2);
 			Engine.Run(1);
 			Assert.Equal(-10f, slider.viewRotation, 3);
+
+			Input.keys.Clear();
+			PointerHelper hand = Make("hand", typeof(PointerHelper)).GetComponent<PointerHelper>();
+			hand.handTransform = hand.transform;
+			hand.viewController = slider;
+			Engine.Run(2.9f);
+			Assert.True(hand.peaShooter.forceInActive);
+			Assert.Equal(-90f, slider.viewRotation, 0);
+			Engine.Run(2.5f);
+			Assert.False(hand.gameObject.activeInHierarchy);
+			Assert.False(hand.peaShooter.forceInActive);
+
+			Renderer hint = Make("swipeHint", typeof(MeshRenderer), typeof(SwipeHelper)).renderer;
+			Engine.Run(2.6f);
+			Assert.True(hint.enabled);
+			Input.touches = new Touch[1];
+			Engine.Run(0.5f);
+			Assert.False(hint.enabled);
 		}
 
 		// The level's driver (MonsterBlocks) beside its engine, with the scene's light and star display.
@@ -313,7 +332,18 @@ namespace Game.Tests
 			flow.materials = new[] { water };
 			flow.displace = new[] { new Vector2(0.5f, 0) };
 			flow.offset = new[] { Vector2.zero };
+			MaterialScaler scaler = Make("scaler", typeof(MeshRenderer), typeof(MaterialScaler)).GetComponent<MaterialScaler>();
+			scaler.materials = new[] { water };
+			scaler.lightTextures = new[] { new Texture() };
+			scaler.heavyTextures = new[] { new Texture() };
+			BannerScroller banner = Make("banner", typeof(BannerScroller)).GetComponent<BannerScroller>();
+			banner.scrollA = Make("a").transform;
+			banner.scrollB = Make("b").transform;
 			Engine.Run(0.5f);
+			Assert.Same(QualityController.DefaultController().getQuality() == DisplayQuality.LOW ? scaler.lightTextures[0] : scaler.heavyTextures[0], water.mainTexture);
+			Assert.False(scaler.renderer.enabled);
+			Assert.Equal(-2.5f, banner.scrollA.position.x, 2);
+			Assert.Equal(-2.5f - 48.93f, banner.scrollB.position.x, 2);
 			SkyCamera sky = GameObject.Find("_GameSkyTube").GetComponent<SkyCamera>();
 			Assert.Equal(3, UnityEngine.Object.FindObjectsOfType(typeof(MeshRenderer)).Count(r => r.name.StartsWith("bgPlane")));
 			float before = sky.materials[0].mainTextureOffset.x;
