@@ -358,8 +358,8 @@ namespace Game.Tests
 		{
 			UnityEngine.Random.InitState(3);
 			GameObject spinner = Make("spinner", typeof(IntervalRotation));
-			Make("turner", typeof(RotateModel)).GetComponent<RotateModel>().speedFactor = 90;
-			GameObject turner = GameObject.Find("turner");
+			GameObject turner = Make("turner", typeof(RotateModel));
+			turner.GetComponent<RotateModel>().speedFactor = 90;
 			GameObject delayed = Make("delayed", typeof(AnimationDelay));
 			Animation anim = Make("wave", typeof(Animation)).GetComponent<Animation>();
 			anim.clips = new[] { "wave" };
@@ -464,8 +464,9 @@ namespace Game.Tests
 			BlobController controller = blob.AddComponent<BlobController>();
 			controller.ballObject = Make("blobBall", typeof(SphereCollider), typeof(Rigidbody), typeof(ConstantForce));
 			controller.sideguard = Make("guard").transform;
-			Make("spawner", typeof(createInstance)).GetComponent<createInstance>().pref = Make("thing");
-			GameObject.Find("spawner").GetComponent<createInstance>().pref2 = Make("other");
+			createInstance spawner = Make("spawner", typeof(createInstance)).GetComponent<createInstance>();
+			spawner.pref = Make("thing");
+			spawner.pref2 = Make("other");
 			GameObject shape = Make("shape", typeof(forceSphereCollisionOn));
 			MeshCollider meshCollider = Make("part", typeof(MeshCollider)).GetComponent<MeshCollider>();
 			meshCollider.smoothSphereCollisions = true;
