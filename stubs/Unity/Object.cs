@@ -510,19 +510,39 @@ namespace UnityEngine
 						yield return f;
 		}
 
-		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
+		static void CopyFields(object from, object to, Dictionary<Object, Object> map)
 		{
-			foreach (FieldInfo f in Fields(from.GetType())) f.SetValue(to, CopyValue(f.GetValue(from), map));
+			foreach (FieldInfo f in Fields(from.GetType()))
+				if (Serialized(f.FieldType)) f.SetValue(to, CopyValue(f.GetValue(from), map));
 			if (from is Behaviour b) ((Behaviour) to).enabled = b.enabled;
+		}
+
+		// What Unity's serializer copies: plain values, references to objects, arrays of these, and the
+		// game's own [Serializable] classes (copied field by field); anything else keeps the copy's own value.
+		static bool Serialized(Type type)
+		{
+			if (type.IsArray) return Serialized(type.GetElementType());
+			return type.IsValueType || type == typeof(string) || typeof(Object).IsAssignableFrom(type) || Plain(type);
+		}
+
+		static bool Plain(Type type)
+		{
+			return type.IsClass && type.IsSerializable && !(type.Namespace ?? "").StartsWith("System");
 		}
 
 		static object CopyValue(object value, Dictionary<Object, Object> map)
 		{
 			if (value is Object o) return map.TryGetValue(o, out Object mapped) ? mapped : value;
-			if (value is Array array && !(value is string))
+			if (value is Array array)
 			{
 				Array copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
 				for (int i = 0; i < array.Length; i++) copy.SetValue(CopyValue(array.GetValue(i), map), i);
+				return copy;
+			}
+			if (value != null && Plain(value.GetType()))
+			{
+				object copy = Activator.CreateInstance(value.GetType());
+				CopyFields(value, copy, map);
 				return copy;
 			}
 			return value;
