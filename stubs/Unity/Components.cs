@@ -14,10 +14,7 @@ namespace UnityEngine
 		public float fieldOfView = 60;
 		public bool orthographic;
 		public float orthographicSize = 5;
-		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000;
 		public float depth;
-		public int cullingMask = -1;
 		public Rect rect = new Rect(0, 0, 1, 1);
 
 		public static Camera main
@@ -104,9 +101,6 @@ namespace UnityEngine
 			color = source.color;
 		}
 
-		public void SetTextureOffset(string propertyName, Vector2 offset) { mainTextureOffset = offset; }
-
-		public void SetTextureScale(string propertyName, Vector2 scale) { mainTextureScale = scale; }
 	}
 
 	public class Renderer : Component
@@ -190,9 +184,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1;
 		public float pitch = 1;
-		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
 		public float minDistance = 1;
 		public float maxDistance = 500;
 		public bool isPlaying;
@@ -200,16 +191,11 @@ namespace UnityEngine
 
 		public void Play() { isPlaying = true; }
 
-		public void Play(ulong delay) { isPlaying = true; }
-
 		public void Stop() { isPlaying = false; }
 
 		public void Pause() { isPlaying = false; }
 
-		public void PlayOneShot(AudioClip clip) { }
 	}
-
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
 
 	public class AnimationState
 	{
@@ -218,14 +204,11 @@ namespace UnityEngine
 		public float time;
 		public float length = 1;
 		public bool enabled;
-		public WrapMode wrapMode;
 	}
 
 	public class Animation : Behaviour, IEnumerable
 	{
 		public string[] clips = new string[0];
-		public bool playAutomatically = true;
-		public WrapMode wrapMode;
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
 		public AnimationState this[string name]
@@ -254,8 +237,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void CrossFade(string name) { Play(name); }
-
 		public void Stop() { foreach (AnimationState s in states.Values) s.enabled = false; }
 
 		public void Stop(string name) { this[name].enabled = false; }
@@ -275,7 +256,6 @@ namespace UnityEngine
 	{
 		public static QualityLevel currentLevel = QualityLevel.Good;
 		public static AnisotropicFiltering anisotropicFiltering = AnisotropicFiltering.Enable;
-		public static int antiAliasing;
 	}
 
 	public static class iPhoneSettings

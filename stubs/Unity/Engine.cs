@@ -102,11 +102,6 @@ namespace UnityEngine
 			invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
 		}
 
-		internal static bool IsScheduled(MonoBehaviour owner, string method)
-		{
-			return invokes.Any(i => ReferenceEquals(i.owner, owner) && i.method == method);
-		}
-
 		static void RunInvokes()
 		{
 			foreach (var i in invokes.Where(i => i.time <= Time.time + 1e-5f).OrderBy(i => i.time).ToList())
@@ -124,8 +119,6 @@ namespace UnityEngine
 			if (!Advance(c)) coroutines.Add(c);
 			return c;
 		}
-
-		internal static void StopCoroutines(MonoBehaviour owner) { coroutines.RemoveAll(c => ReferenceEquals(c.owner, owner)); }
 
 		static void RunCoroutines()
 		{
@@ -203,9 +196,6 @@ namespace UnityEngine
 		public static float time;
 		public static float deltaTime;
 		public static int frameCount;
-		public static float timeScale = 1;
-		public static float realtimeSinceStartup { get { return time; } }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static float fixedDeltaTime = 0.02f;
 	}
 
@@ -240,11 +230,7 @@ namespace UnityEngine
 	{
 		/// <summary>Where the log goes; the host may silence it.</summary>
 		public static Action<string> Output = Console.WriteLine;
-		public static bool isDebugBuild = true;
-
 		public static void Log(object message) { Output?.Invoke(message?.ToString()); }
-
-		public static void LogWarning(object message) { Output?.Invoke("Warning: " + message); }
 
 		public static void LogError(object message) { Output?.Invoke("Error: " + message); }
 	}
@@ -265,6 +251,5 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 	}
 }

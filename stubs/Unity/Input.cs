@@ -1,5 +1,5 @@
 // Stand-in for Unity's Input and Screen: the host sets touches, mouse, keys, acceleration and the screen's size;
-// GetMouseButtonDown/Up and GetKeyDown are worked out per frame from what the host held the frame before.
+// GetMouseButtonDown/Up are worked out per frame from what the host held the frame before.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,7 +10,7 @@ namespace UnityEngine
 
 	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
 
-	public enum KeyCode { None, A, D, LeftArrow, RightArrow, UpArrow, DownArrow, Escape, Space, Return }
+	public enum KeyCode { None, A, D, LeftArrow, RightArrow, Escape }
 
 	public struct Touch
 	{
@@ -33,13 +33,9 @@ namespace UnityEngine
 		public static readonly HashSet<int> mouseButtons = new HashSet<int>();
 		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		static HashSet<int> lastButtons = new HashSet<int>();
-		static HashSet<KeyCode> lastKeys = new HashSet<KeyCode>();
 		static HashSet<int> frameButtons = new HashSet<int>();
-		static HashSet<KeyCode> frameKeys = new HashSet<KeyCode>();
 
 		public static int touchCount { get { return touches.Length; } }
-
-		public static Touch GetTouch(int index) { return touches[index]; }
 
 		public static bool GetMouseButton(int button) { return frameButtons.Contains(button); }
 
@@ -47,20 +43,16 @@ namespace UnityEngine
 
 		public static bool GetMouseButtonUp(int button) { return !frameButtons.Contains(button) && lastButtons.Contains(button); }
 
-		public static bool GetKey(KeyCode key) { return frameKeys.Contains(key); }
-
-		public static bool GetKeyDown(KeyCode key) { return frameKeys.Contains(key) && !lastKeys.Contains(key); }
+		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 
 		internal static void BeginFrame()
 		{
 			frameButtons = new HashSet<int>(mouseButtons);
-			frameKeys = new HashSet<KeyCode>(keys);
 		}
 
 		internal static void EndFrame()
 		{
 			lastButtons = frameButtons;
-			lastKeys = frameKeys;
 		}
 
 		internal static void Reset()
@@ -69,9 +61,7 @@ namespace UnityEngine
 			mouseButtons.Clear();
 			keys.Clear();
 			lastButtons.Clear();
-			lastKeys.Clear();
 			frameButtons.Clear();
-			frameKeys.Clear();
 			mousePosition = Vector3.zero;
 			acceleration = Vector3.zero;
 		}
@@ -83,7 +73,5 @@ namespace UnityEngine
 		public static int height = 320;
 		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 		public static bool showCursor = true;
-		public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft, autorotateToLandscapeRight;
-		public static int sleepTimeout;
 	}
 }

@@ -73,8 +73,6 @@ namespace UnityEngine
 			else Engine.DestroyNow(obj);
 		}
 
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -241,15 +239,6 @@ namespace UnityEngine
 
 		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
 
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			bool answered = false;
-			foreach (GameObject go in GetComponentsInChildren(typeof(Transform)).Select(c => c.gameObject))
-				answered |= Messages.Send(go, methodName, value);
-			if (!answered && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
 		public static GameObject Find(string name)
 		{
 			if (name.Contains("/"))
@@ -269,13 +258,6 @@ namespace UnityEngine
 		public static GameObject FindWithTag(string tag)
 		{
 			return Engine.LiveObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Engine.LiveObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 		}
 
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
@@ -318,7 +300,6 @@ namespace UnityEngine
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { gameObjectRef.SendMessageUpwards(methodName, value, options); }
 		public void SendMessageUpwards(string methodName, SendMessageOptions options) { gameObjectRef.SendMessageUpwards(methodName, options); }
 		public void SendMessageUpwards(string methodName) { gameObjectRef.SendMessageUpwards(methodName); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { gameObjectRef.BroadcastMessage(methodName, value, options); }
 
 		public Rigidbody rigidbody { get { return gameObjectRef.rigidbody; } }
 		public Collider collider { get { return gameObjectRef.collider; } }
@@ -353,23 +334,15 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout = true;
-
 		public void Invoke(string methodName, float time) { Engine.Schedule(this, methodName, Time.time + time, -1); }
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.Schedule(this, methodName, Time.time + time, repeatRate); }
 
 		public void CancelInvoke() { Engine.Unschedule(this, null); }
 
 		public void CancelInvoke(string methodName) { Engine.Unschedule(this, methodName); }
 
-		public bool IsInvoking(string methodName) { return Engine.IsScheduled(this, methodName); }
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator) Messages.Call(this, methodName)); }
-
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -120,7 +120,6 @@ namespace UnityEngine
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh;
-		public bool convex;
 		public bool smoothSphereCollisions;
 	}
 
@@ -176,14 +175,10 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public float mass = 1;
 		public float drag;
-		public float angularDrag = 0.05f;
-		public bool useGravity = true;
 		public bool isKinematic;
-		public bool freezeRotation;
 		public bool detectCollisions = true;
 		public float sleepVelocity = 0.14f;
 		public float sleepAngularVelocity = 0.14f;
-		public Vector3 centerOfMass;
 		bool sleeping;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
@@ -205,8 +200,6 @@ namespace UnityEngine
 
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 
-		public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force)); }
-
 		public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force); }
 
 		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { AddForce(force, mode); }
@@ -218,12 +211,6 @@ namespace UnityEngine
 			if (m > radius) return;
 			AddForce(d.normalized * force * (1 - m / radius), ForceMode.Impulse);
 		}
-
-		public void AddTorque(Vector3 torque) { sleeping = false; angularVelocity += torque / mass * Time.fixedDeltaTime; }
-
-		public void MovePosition(Vector3 p) { transform.position = p; }
-
-		public void MoveRotation(Quaternion q) { transform.rotation = q; }
 
 		/// <summary>A body sleeps when told to, or when it is kinematic or nearly still.</summary>
 		public bool IsSleeping()
@@ -239,70 +226,18 @@ namespace UnityEngine
 	public class ConstantForce : Behaviour
 	{
 		public Vector3 force;
-		public Vector3 relativeForce;
-		public Vector3 torque;
-		public Vector3 relativeTorque;
 	}
 
-	public struct JointSpring
-	{
-		public float spring;
-		public float damper;
-		public float targetPosition;
-	}
-
-	public struct JointMotor
-	{
-		public float targetVelocity;
-		public float force;
-		public bool freeSpin;
-	}
-
-	public struct JointLimits
-	{
-		public float min;
-		public float max;
-	}
-
-	public class Joint : Component
+	public class HingeJoint : Component
 	{
 		public Rigidbody connectedBody;
-		public Vector3 anchor;
-		public Vector3 axis = Vector3.right;
-		public float breakForce = float.PositiveInfinity;
-		public float breakTorque = float.PositiveInfinity;
-	}
-
-	public class HingeJoint : Joint
-	{
-		public JointSpring spring;
-		public JointMotor motor;
-		public JointLimits limits;
-		public bool useSpring;
-		public bool useMotor;
-		public bool useLimits;
-	}
-
-	public class SpringJoint : Joint
-	{
-		public float spring = 2;
-		public float damper = 0.2f;
-		public float minDistance;
-		public float maxDistance;
 	}
 
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-		static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
-
-		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
-		{
-			if (ignore) { ignored.Add((layer1, layer2)); ignored.Add((layer2, layer1)); }
-			else { ignored.Remove((layer1, layer2)); ignored.Remove((layer2, layer1)); }
-		}
-
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignored.Contains((layer1, layer2)); }
+		// Collisions are not simulated here: the host reports them.
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore) { }
 
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, Mathf.Infinity, -1); }
 

@@ -30,8 +30,6 @@ namespace UnityScript.Lang
 
 		public void Add(object value) { items.Add(value); }
 
-		public void Push(object value) { items.Add(value); }
-
 		public void RemoveAt(int index) { items.RemoveAt(index); }
 
 		public void Clear() { items.Clear(); }

@@ -36,10 +36,6 @@ namespace UnityEngine
 
 		public IEnumerator GetEnumerator() { return Children().GetEnumerator(); }
 
-		public int childCount { get { return Children().Count(); } }
-
-		public Transform GetChild(int index) { return Children().ElementAt(index); }
-
 		public Transform root { get { return parentRef == null ? this : parentRef.root; } }
 
 		public Transform Find(string path)
@@ -52,8 +48,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-
-		public Transform FindChild(string path) { return Find(path); }
 
 		public Vector3 position
 		{
@@ -96,8 +90,6 @@ namespace UnityEngine
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 
@@ -146,11 +138,6 @@ namespace UnityEngine
 		{
 			Vector3 dir = worldPosition - position;
 			if (dir.sqrMagnitude > 0) rotation = Quaternion.LookRotation(dir, worldUp);
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform c in Children()) c.parent = null;
 		}
 	}
 }
