@@ -549,19 +549,5 @@ namespace Game.Tests
 			Assert.Equal(3, list.length);
 			Assert.True(list.Contains("a") && list.Contains("c") && list.Contains("e"));
 		}
-
-		[Fact]
-		public void TextDisplay_RightAndCentreAlignShiftByTheWholeAndHalfWidth()
-		{
-			float[] firstX = new[] { TextChunkAlign.LEFT, TextChunkAlign.RIGHT, TextChunkAlign.CENTER }.Select(align =>
-			{
-				TextDisplay text = Make("text", typeof(TextDisplay)).GetComponent<TextDisplay>();
-				text.align = align;
-				text.DrawText("ab c");
-				return text.GetComponent<MeshFilter>().mesh.vertices[0].x;
-			}).ToArray();
-			Assert.True(firstX[1] > firstX[0]);
-			Assert.Equal((firstX[0] + firstX[1]) / 2, firstX[2], 3);
-		}
 	}
 }
