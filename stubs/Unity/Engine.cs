@@ -11,7 +11,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		static readonly List<GameObject> objects = new List<GameObject>();
-		static readonly List<(MonoBehaviour owner, string method, float time, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
+		static readonly List<(MonoBehaviour owner, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<(Object target, float time)> destroys = new List<(Object, float)>();
 		static string pendingLevel;
@@ -32,7 +32,6 @@ namespace UnityEngine
 			LevelLoader = null;
 			Time.time = 0;
 			Time.deltaTime = 0;
-			Time.frameCount = 0;
 			Application.loadedLevelName = "";
 			Input.Reset();
 			PlayerPrefs.DeleteAll();
@@ -51,7 +50,6 @@ namespace UnityEngine
 			{
 				Time.deltaTime = seconds;
 				Time.time += seconds;
-				Time.frameCount++;
 				Input.BeginFrame();
 				List<MonoBehaviour> scripts = Scripts();
 				foreach (MonoBehaviour s in scripts)
@@ -95,7 +93,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Schedule(MonoBehaviour owner, string method, float time, float repeat) { invokes.Add((owner, method, time, repeat)); }
+		internal static void Schedule(MonoBehaviour owner, string method, float time) { invokes.Add((owner, method, time)); }
 
 		internal static void Unschedule(MonoBehaviour owner, string method)
 		{
@@ -108,7 +106,6 @@ namespace UnityEngine
 			{
 				if (!invokes.Remove(i)) continue;
 				if (i.owner.destroyed) continue;
-				if (i.repeat >= 0) invokes.Add((i.owner, i.method, i.time + Math.Max(i.repeat, 1e-3f), i.repeat));
 				Messages.Call(i.owner, i.method); // as Unity: an Invoke fires on a deactivated object too
 			}
 		}
@@ -131,7 +128,6 @@ namespace UnityEngine
 		{
 			if (waiting is WaitForSeconds w) return Time.time >= w.until;
 			if (waiting is WWW www) return www.isDone;
-			if (waiting is Coroutine inner) return inner.done;
 			return true;
 		}
 
@@ -140,7 +136,6 @@ namespace UnityEngine
 		{
 			bool more = c.routine.MoveNext();
 			if (more && c.routine.Current is WaitForSeconds w && w.until < 0) w.until = Time.time + w.seconds;
-			c.done = !more;
 			return !more;
 		}
 
@@ -183,11 +178,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.Where(g => g.transform.parent == null && !g.keptOnLoad).ToList()) DestroyNow(go);
 			invokes.RemoveAll(i => i.owner.destroyed);
 			Application.loadedLevelName = name;
-			Application.loadedLevel++;
 			LevelLoader?.Invoke(name);
-			foreach (GameObject go in LiveObjects())
-				foreach (MonoBehaviour s in go.components.OfType<MonoBehaviour>().ToList())
-					if (Runs(s) && s.transform.root.gameObject.keptOnLoad) Messages.Call(s, "OnLevelWasLoaded", Application.loadedLevel);
 		}
 	}
 
@@ -195,13 +186,10 @@ namespace UnityEngine
 	{
 		public static float time;
 		public static float deltaTime;
-		public static int frameCount;
 		public static float fixedDeltaTime = 0.02f;
 	}
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal readonly float seconds;
 		internal float until = -1;
@@ -213,7 +201,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName = "";
-		public static int loadedLevel;
 		public static RuntimePlatform platform = RuntimePlatform.WindowsEditor;
 		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
 		public static bool quitRequested;

@@ -334,15 +334,13 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public void Invoke(string methodName, float time) { Engine.Schedule(this, methodName, Time.time + time, -1); }
+		public void Invoke(string methodName, float time) { Engine.Schedule(this, methodName, Time.time + time); }
 
 		public void CancelInvoke() { Engine.Unschedule(this, null); }
 
 		public void CancelInvoke(string methodName) { Engine.Unschedule(this, methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator) Messages.Call(this, methodName)); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -351,7 +349,6 @@ namespace UnityEngine
 	{
 		internal IEnumerator routine;
 		internal MonoBehaviour owner;
-		internal bool done;
 	}
 
 	/// <summary>Messages by reflection, as Unity sends them to a GameObject's scripts.</summary>
