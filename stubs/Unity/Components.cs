@@ -87,7 +87,6 @@ namespace UnityEngine
 	{
 		public Texture mainTexture;
 		public Vector2 mainTextureOffset;
-		public Vector2 mainTextureScale = Vector2.one;
 		public Color color = Color.white;
 
 		public Material() { }
@@ -97,7 +96,6 @@ namespace UnityEngine
 			name = source.name;
 			mainTexture = source.mainTexture;
 			mainTextureOffset = source.mainTextureOffset;
-			mainTextureScale = source.mainTextureScale;
 			color = source.color;
 		}
 

@@ -23,8 +23,6 @@ namespace UnityEngine
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
-		public int GetInstanceID() { return instanceId; }
-
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
 		public static bool operator ==(Object a, Object b)
@@ -144,12 +142,6 @@ namespace UnityEngine
 			if (!was && activeInHierarchy) Engine.Activated(this);
 		}
 
-		public void SetActiveRecursively(bool value)
-		{
-			foreach (Transform child in transform) child.gameObject.SetActiveRecursively(value);
-			SetActive(value);
-		}
-
 		public bool CompareTag(string t) { return tag == t; }
 
 		public Component AddComponent(Type type)
@@ -264,11 +256,7 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public ConstantForce constantForce { get { return GetComponent<ConstantForce>(); } }
-		public HingeJoint hingeJoint { get { return GetComponent<HingeJoint>(); } }
 	}
 
 	public class Component : Object
@@ -305,11 +293,7 @@ namespace UnityEngine
 		public Collider collider { get { return gameObjectRef.collider; } }
 		public Renderer renderer { get { return gameObjectRef.renderer; } }
 		public Camera camera { get { return gameObjectRef.camera; } }
-		public Light light { get { return gameObjectRef.light; } }
 		public AudioSource audio { get { return gameObjectRef.audio; } }
-		public Animation animation { get { return gameObjectRef.animation; } }
-		public ConstantForce constantForce { get { return gameObjectRef.constantForce; } }
-		public HingeJoint hingeJoint { get { return gameObjectRef.hingeJoint; } }
 	}
 
 	public class Behaviour : Component

@@ -119,7 +119,6 @@ namespace UnityEngine
 
 	public class MeshCollider : Collider
 	{
-		public Mesh sharedMesh;
 		public bool smoothSphereCollisions;
 	}
 
