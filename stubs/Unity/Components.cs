@@ -197,10 +197,7 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public string name;
 		public float speed = 1;
-		public float time;
-		public float length = 1;
 		public bool enabled;
 	}
 
@@ -213,37 +210,23 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState { name = name };
+				if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState();
 				return s;
 			}
 		}
 
-		public AnimationState clip { get { return clips.Length == 0 ? null : this[clips[0]]; } }
-
 		public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
 
-		public bool IsPlaying(string name) { return states.TryGetValue(name, out AnimationState s) && s.enabled; }
-
-		public bool Play() { return clips.Length > 0 && Play(clips[0]); }
-
-		public bool Play(string name)
+		/// <summary>Plays the first clip.</summary>
+		public bool Play()
 		{
+			if (clips.Length == 0) return false;
 			foreach (AnimationState s in states.Values) s.enabled = false;
-			AnimationState state = this[name];
-			state.enabled = true;
-			state.time = 0;
+			this[clips[0]].enabled = true;
 			return true;
 		}
 
-		public void Stop() { foreach (AnimationState s in states.Values) s.enabled = false; }
-
-		public void Stop(string name) { this[name].enabled = false; }
-
-		public IEnumerator GetEnumerator()
-		{
-			foreach (string c in clips) _ = this[c];
-			return states.Values.ToList().GetEnumerator();
-		}
+		public IEnumerator GetEnumerator() { return clips.Select(c => this[c]).ToList().GetEnumerator(); }
 	}
 
 	public enum QualityLevel { Fastest, Fast, Simple, Good, Beautiful, Fantastic }

@@ -41,8 +41,6 @@ namespace UnityEngine
 			return prefab;
 		}
 
-		public static Object Load(string path, Type type) { return Load(path); }
-
 		// One GameObject per JSON object: name, position, rotation, scale, active, layer, tag, components, children.
 		static GameObject Build(JsonElement e, Transform parent, List<Action> fields)
 		{
@@ -139,8 +137,6 @@ namespace UnityEngine
 		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-
-		public void AddField(string fieldName, int value) { AddField(fieldName, value.ToString()); }
 	}
 
 	public class WWW

@@ -180,7 +180,7 @@ namespace Game.Tests
 			Assert.True(door.activeInHierarchy);
 
 			Hit(hidden);
-			Assert.True(anim.IsPlaying("up"));
+			Assert.True(anim.isPlaying);
 			Assert.Equal(100f, PlayerPrefs.GetFloat("local_" + AchievementHandler.GetInstance().GetAchievementName(GCACHIEVEMENTS.HIDDEN_SWITCH)));
 		}
 
@@ -381,7 +381,7 @@ namespace Game.Tests
 			Engine.Run(6);
 			Assert.Equal(180f, spinner.transform.eulerAngles.y, 1);
 			Assert.True(Quaternion.Angle(Quaternion.Euler(0, 90f * 6.05f, 0), turner.transform.rotation) < 1);
-			Assert.True(anim.IsPlaying("wave") && anim["wave"].speed == 1);
+			Assert.True(anim.isPlaying && anim["wave"].speed == 1);
 			Assert.Single(loader.faces, f => f.enabled);
 			Assert.Equal(new Vector3(0.03f, 13f, -0.05f), camera.transform.position);
 			Assert.True(message.gameObject.activeInHierarchy);
