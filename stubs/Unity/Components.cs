@@ -17,11 +17,6 @@ namespace UnityEngine
 		public float depth;
 		public Rect rect = new Rect(0, 0, 1, 1);
 
-		public static Camera main
-		{
-			get { return GameObject.FindWithTag("MainCamera")?.camera; }
-		}
-
 		public Rect pixelRect
 		{
 			get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); }
