@@ -198,17 +198,12 @@ public class iTween : MonoBehaviour
 		const float back = 1.70158f;
 		switch (name)
 		{
-			case "linear": return t;
 			case "easeinquad": return t * t;
 			case "easeoutquad": return t * (2f - t);
-			case "easeinsine": return 1f - MathF.Cos(t * MathF.PI / 2f);
-			case "easeoutsine": return MathF.Sin(t * MathF.PI / 2f);
-			case "easeinexpo": return t <= 0f ? 0f : MathF.Pow(2f, 10f * (t - 1f));
 			case "easeinback": return t * t * ((back + 1f) * t - back);
 			case "easeoutback": { float u = t - 1f; return u * u * ((back + 1f) * u + back) + 1f; }
 			case "spring": return 1f - MathF.Cos(t * MathF.PI * 2.5f) * (1f - t) * (1f - t);
 			case "bounce":
-			case "easeoutbounce":
 				if (t < 1f / 2.75f) return 7.5625f * t * t;
 				if (t < 2f / 2.75f) { t -= 1.5f / 2.75f; return 7.5625f * t * t + 0.75f; }
 				if (t < 2.5f / 2.75f) { t -= 2.25f / 2.75f; return 7.5625f * t * t + 0.9375f; }
