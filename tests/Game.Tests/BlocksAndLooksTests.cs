@@ -51,17 +51,6 @@ namespace Game.Tests
 			ball.SendMessage("OnCollisionEnter", new Collision { collider = target.collider, contacts = new[] { contact } });
 		}
 
-		// A touch on an object, as the ray cast manager hands it on.
-		static InteractionObject Touch(GameObject target, float x)
-		{
-			InteractionObject io = new InteractionObject();
-			io.createIO(0, target);
-			io.beginTouch(new ProxyTouch { position = new Vector2(x, 100) });
-			return io;
-		}
-
-		static void Tap(GameObject target) { Touch(target, 0).endTouch(new ProxyTouch()); }
-
 		static GameObject Switch<T>(bool activated) where T : MonsterSwitch
 		{
 			GameObject g = Make(typeof(T).Name, typeof(BoxCollider), typeof(T));

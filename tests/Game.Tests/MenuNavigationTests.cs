@@ -268,12 +268,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { "SceneHopper", "LevelSelector" }, loads);
 		}
 
-		static void Tap(Component target, string camera = "_MainCamera")
-		{
-			Vector3 p = GameObject.Find(camera).camera.WorldToScreenPoint(target.transform.position);
-			Touch(TouchPhase.Began, p.x, 0, p.y);
-			Touch(TouchPhase.Ended, p.x, 0, p.y);
-		}
+		static void Tap(Component target, string camera = "_MainCamera") { Tap(GameObject.Find(camera).camera, target.gameObject); }
 
 		[Fact]
 		public void LevelSelect_LaysOutTheGradesLevelsWithTheirStatusAndATouchLoadsAnOpenOne()

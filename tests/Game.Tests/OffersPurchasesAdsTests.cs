@@ -42,15 +42,6 @@ namespace Game.Tests
 			Assert.True(done());
 		}
 
-		// A finger down and up on the object, as RayCastManager hands on a touch to what it hits.
-		static void Tap(GameObject button)
-		{
-			InteractionObject touch = new InteractionObject();
-			touch.createIO(0, button);
-			touch.beginTouch(null);
-			touch.endTouch(null);
-		}
-
 		static string Alert()
 		{
 			GameObject window = WindowSystem.GetInstance().currentWindow;

@@ -22,5 +22,29 @@ namespace Game.Tests
 		{
 			return new GameObject(name, components);
 		}
+
+		/// <summary>A finger put down on the object where the camera shows it, and lifted a frame later.</summary>
+		protected static void Tap(Camera camera, GameObject target)
+		{
+			Vector3 p = camera.WorldToScreenPoint(target.transform.position);
+			foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
+			{
+				Input.touches = new[] { new Touch { position = new Vector2(p.x, p.y), phase = phase } };
+				Engine.Step(0.1f);
+			}
+			Input.touches = new Touch[0];
+		}
+
+		/// <summary>A touch begun on the object, as RayCastManager hands on a touch to what it hits.</summary>
+		protected static InteractionObject Touch(GameObject target, float x = 0)
+		{
+			InteractionObject io = new InteractionObject();
+			io.createIO(0, target);
+			io.beginTouch(new ProxyTouch { position = new Vector2(x, 100) });
+			return io;
+		}
+
+		/// <summary>A finger down and up on the object, as RayCastManager hands them on.</summary>
+		protected static void Tap(GameObject target) { Touch(target).endTouch(new ProxyTouch()); }
 	}
 }

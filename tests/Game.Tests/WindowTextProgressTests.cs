@@ -7,17 +7,6 @@ namespace Game.Tests
 {
 	public class WindowTextProgressTests : Scene
 	{
-		static void Touch(Camera camera, GameObject button)
-		{
-			Vector3 p = camera.WorldToScreenPoint(button.transform.position);
-			foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
-			{
-				Input.touches = new[] { new Touch { position = new Vector2(p.x, p.y), phase = phase } };
-				Engine.Step(0.1f);
-			}
-			Input.touches = new Touch[0];
-		}
-
 		static string Message() { return (WindowSystem.GetInstance().currentWindow.GetComponentInChildren(typeof(DynamicText)) as DynamicText).message; }
 
 		[Fact]
@@ -79,7 +68,7 @@ namespace Game.Tests
 			Assert.Equal("Spend 2 Monster Tokens to skip this level?", Message());
 			Assert.False((bool) enabled.GetValue(game));
 
-			Touch(window.GetComponentInChildren(typeof(Camera)) as Camera, window.transform.Find("Confirm").gameObject);
+			Tap(window.GetComponentInChildren(typeof(Camera)) as Camera, window.transform.Find("Confirm").gameObject);
 			Assert.True(confirmed);
 			Assert.True(window == null);
 			Assert.True((bool) enabled.GetValue(game));
