@@ -31,7 +31,10 @@ public class LevelScene
 		Make("Point light", new Vector3(0, 10, -5), typeof(Light));
 		LevelSettings settings = Make("_Settings", Vector3.zero, typeof(LevelSettings)).GetComponent<LevelSettings>();
 		settings.defaultBall = Make("Ball", new Vector3(0, 100, 0), typeof(Rigidbody), typeof(SphereCollider), typeof(AudioSource));
+		settings.defaultBall.tag = "Ball";
 		s.interfaceCamera = Make("InterfaceCamera", Vector3.zero, typeof(Camera), typeof(RayCastManager)).camera;
+		settings.interactiveViewTransform = s.mainCamera.transform;
+		s.interfaceCamera.GetComponent<RayCastManager>().swipeController = Make("ThumbSliderObject", Vector3.zero, typeof(ThumbSlider));
 		GameObject loseText = Make("LoseTextDisplay", new Vector3(0, 14, 134));
 		Make("starloss", Vector3.zero, typeof(TextDisplay)).transform.parent = loseText.transform;
 

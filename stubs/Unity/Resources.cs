@@ -18,6 +18,7 @@ namespace UnityEngine
 	{
 		internal static bool building;
 		static readonly Dictionary<string, GameObject> loaded = new Dictionary<string, GameObject>();
+		static readonly Dictionary<(Type, string), Object> assets = new Dictionary<(Type, string), Object>();
 
 		/// <summary>The prefab at the path, or null when there is none.</summary>
 		public static Object Load(string path)
@@ -122,9 +123,12 @@ namespace UnityEngine
 			}
 			else
 			{
-				// Art, sounds and meshes are blank placeholders named after the asset.
-				Object blank = (Object) Activator.CreateInstance(type);
-				blank.name = text;
+				// Art, sounds and meshes are blank placeholders named after the asset, one per type and name.
+				if (!assets.TryGetValue((type, text), out Object blank))
+				{
+					blank = assets[(type, text)] = (Object) Activator.CreateInstance(type);
+					blank.name = text;
+				}
 				return blank;
 			}
 			if (go == null || type == typeof(GameObject) || type == typeof(Object)) return go;

@@ -311,35 +311,62 @@ namespace Game.Tests
 			Engine.Step(0.05f);
 		}
 
-		[Fact]
-		public void Sky_LoadsAndTurnsWithTheWind()
+		// The menu's sky and a material scaler, loaded for the screen's quality.
+		static (SkyCamera, MaterialScaler) SkyScene()
 		{
 			Driven(SceneType.INTRO);
 			Make("sky", typeof(GameSkyProxy)).GetComponent<GameSkyProxy>().display = DISPLAY.MENU;
-			Material water = new Material();
-			MaterialOffsetController flow = Make("water", typeof(MaterialOffsetController)).GetComponent<MaterialOffsetController>();
-			flow.materials = new[] { water };
-			flow.displace = new[] { new Vector2(0.5f, 0) };
-			flow.offset = new[] { Vector2.zero };
 			MaterialScaler scaler = Make("scaler", typeof(MeshRenderer), typeof(MaterialScaler)).GetComponent<MaterialScaler>();
-			scaler.materials = new[] { water };
+			scaler.materials = new[] { new Material() };
 			scaler.lightTextures = new[] { new Texture() };
 			scaler.heavyTextures = new[] { new Texture() };
+			Engine.Run(0.5f);
+			return (GameObject.Find("_GameSkyTube").GetComponent<SkyCamera>(), scaler);
+		}
+
+		[Fact]
+		public void Sky_LoadsAndTurnsWithTheWind()
+		{
+			MaterialOffsetController flow = Make("water", typeof(MaterialOffsetController)).GetComponent<MaterialOffsetController>();
+			flow.displace = new[] { new Vector2(0.5f, 0) };
+			flow.offset = new[] { Vector2.zero };
 			BannerScroller banner = Make("banner", typeof(BannerScroller)).GetComponent<BannerScroller>();
 			banner.scrollA = Make("a").transform;
 			banner.scrollB = Make("b").transform;
-			Engine.Run(0.5f);
-			Assert.Same(QualityController.DefaultController().getQuality() == DisplayQuality.LOW ? scaler.lightTextures[0] : scaler.heavyTextures[0], water.mainTexture);
+			flow.materials = new[] { new Material() };
+			var (sky, scaler) = SkyScene();
+			// a 480x320 screen: the low sky and light textures
+			Assert.Equal("sky_low", sky.materials[0].name);
+			Assert.Same(scaler.lightTextures[0], scaler.materials[0].mainTexture);
 			Assert.False(scaler.renderer.enabled);
 			Assert.Equal(-2.5f, banner.scrollA.position.x, 2);
 			Assert.Equal(-2.5f - 48.93f, banner.scrollB.position.x, 2);
-			SkyCamera sky = GameObject.Find("_GameSkyTube").GetComponent<SkyCamera>();
-			Assert.Equal(3, UnityEngine.Object.FindObjectsOfType(typeof(MeshRenderer)).Count(r => r.name.StartsWith("bgPlane")));
+			MeshRenderer[] planes = UnityEngine.Object.FindObjectsOfType(typeof(MeshRenderer)).Cast<MeshRenderer>().Where(r => r.name.StartsWith("bgPlane")).ToArray();
+			Assert.Equal(3, planes.Length);
+			Assert.All(planes, p => Assert.Same(sky.materials[0], p.sharedMaterial));
+			ParalaxObject layer = (ParalaxObject) sky.GetComponentInChildren(typeof(ParalaxObject));
+			Assert.Equal(2, layer.GetComponentsInChildren(typeof(MeshRenderer)).Length);
 			float before = sky.materials[0].mainTextureOffset.x;
-			sky.bgWindScale = 1;
 			Engine.Run(1);
 			Assert.True(sky.materials[0].mainTextureOffset.x > before + 0.01f);
-			Assert.Equal(0.75f, water.mainTextureOffset.x, 2);
+			Assert.True(layer.transform.position.x < -0.4f);
+			Assert.Equal(0.75f, flow.materials[0].mainTextureOffset.x, 2);
+
+			// a 1280x800 screen: the high quality sky and heavy textures
+			Engine.Reset();
+			Screen.width = 1280;
+			Screen.height = 800;
+			try
+			{
+				(sky, scaler) = SkyScene();
+				Assert.Equal("sky", sky.materials[0].name);
+				Assert.Same(scaler.heavyTextures[0], scaler.materials[0].mainTexture);
+			}
+			finally
+			{
+				Screen.width = 480;
+				Screen.height = 320;
+			}
 		}
 
 		[Fact]

@@ -35,6 +35,8 @@ namespace Game.Tests
 			}
 			Engine.Run(3);
 
+			// the balls are tagged as ghost and growing blocks look for
+			Assert.All(LevelScene.Balls(), ball => Assert.Equal("Ball", ball.tag));
 			Assert.Equal(3, PlayerPrefs.GetInt("Level1_Training1_stars"));
 			Assert.Equal(2, PlayerPrefs.GetInt("Level1_Training1_shots"));
 			InGameBookController book = level.Book;
@@ -66,6 +68,17 @@ namespace Game.Tests
 				Assert.Equal(earlierStars, PlayerPrefs.GetInt("Level1_Training1_stars"));
 				Assert.False(PlayerPrefs.HasKey("Level1_Training1_shots"));
 			}
+
+			// the last level of grade 4: the coming-soon grade after it has no level, so there is no Next
+			Engine.Reset();
+			LevelScene last = Play(ScoreMode.HARDCORE);
+			LevelManager.GetInstance().currentSetId = 3;
+			LevelManager.GetInstance().currentLevelId = 24;
+			last.Shoot(last.homework);
+			Engine.Run(2);
+			LevelManager.GetInstance().currentSetId = LevelManager.GetInstance().currentLevelId = 0;
+			Assert.Equal("You got an F", last.Book.titleDisplay.displayText);
+			Assert.False(last.Book.nextButton.gameObject.active || last.Book.skipWithTokensButton.gameObject.active);
 		}
 
 		[Fact]
@@ -89,6 +102,17 @@ namespace Game.Tests
 			Assert.False(level.Book.ohnoDisplay.active);
 		}
 
+		// The mouse at the point, a frame for each state of its button.
+		static void Mouse(Vector2 at, params bool[] held)
+		{
+			Input.mousePosition = at;
+			foreach (bool down in held)
+			{
+				if (down) Input.mouseButtons.Add(0); else Input.mouseButtons.Clear();
+				Engine.Step(1f / 30);
+			}
+		}
+
 		[Fact]
 		public void TouchInput_OnAButtonReachesItsAction_OnEmptySpaceGoesToTheShooter()
 		{
@@ -96,10 +120,20 @@ namespace Game.Tests
 			level.Tap(new Vector2(20, 300));
 			Assert.Single(LevelScene.Balls());
 
+			// the mouse: a click held a frame fires a ball; a drag turns the view from where it became a swipe
+			Mouse(new Vector2(240, 160), true, true, false);
+			Assert.Equal(2, LevelScene.Balls().Length);
+			Mouse(new Vector2(100, 160), true, true);
+			Mouse(new Vector2(105, 160), true);
+			Mouse(new Vector2(120, 160), true);
+			Mouse(new Vector2(168, 160), true, false);
+			Assert.Equal(48 * 180f / 480, GameObject.Find("ThumbSliderObject").GetComponent<ThumbSlider>().viewRotation, 3);
+			Assert.Equal(2, LevelScene.Balls().Length);
+
 			level.Knock(level.homework);
 			Engine.Run(2);
 			Vector3 replay = level.interfaceCamera.WorldToScreenPoint(level.Book.replayButton.transform.position);
-			level.Tap(new Vector2(replay.x, replay.y));
+			Mouse(new Vector2(replay.x, replay.y), true, false);
 			Assert.Equal("SceneHopper", Application.loadedLevelName);
 			Assert.Equal("Level1_Training1", SceneNavigator.GetInstance().nextScene);
 		}

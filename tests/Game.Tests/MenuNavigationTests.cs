@@ -360,6 +360,11 @@ namespace Game.Tests
 			CurrencyManager.GetInstance().SpendCurrency(1);
 			Press("skip");
 			Assert.Equal("BuyTokenBookTapjoy", WindowSystem.GetInstance().currentWindow.name);
+			// the last level of grade 4: nothing to skip to, so straight on to navigation
+			levels.currentSetId = 3;
+			levels.currentLevelId = 24;
+			Press("skipWithTokens");
+			Assert.Equal(4, levels.currentSetId);
 			levels.currentSetId = levels.currentLevelId = 0;
 		}
 

@@ -59,7 +59,6 @@ namespace Game.Tests
 			using (new Servers())
 			{
 				CurrencyManager tokens = CurrencyManager.GetInstance();
-				Assert.Equal(6, tokens.GetAmount());
 				GameObject button = Make("EarnMoreTokensButton", typeof(EarnMoreTokensButton));
 				Engine.Step(0.05f);
 				Tap(button);

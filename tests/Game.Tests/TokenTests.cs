@@ -16,8 +16,8 @@ namespace Game.Tests
 		[Fact]
 		public void MonsterTokens_StartAtSixAddSpendAndAreStoredEncoded()
 		{
+			// each change counts from the stored amount, even when it comes first: 6 at first run, no update bonus
 			CurrencyManager tokens = CurrencyManager.GetInstance();
-			Assert.Equal(6, tokens.GetAmount());
 			tokens.AddCurrency(10);
 			Assert.True(tokens.SpendCurrency(4));
 			Assert.False(tokens.SpendCurrency(13));
@@ -25,7 +25,10 @@ namespace Game.Tests
 			Assert.Equal(12, Decode(PlayerPrefs.GetString("data")));
 
 			UnityEngine.Object.Destroy(tokens.gameObject);
-			Assert.Equal(12, CurrencyManager.GetInstance().GetAmount());
+			Assert.True(CurrencyManager.GetInstance().SpendCurrency(2));
+			UnityEngine.Object.Destroy(CurrencyManager.GetInstance().gameObject);
+			CurrencyManager.GetInstance().ForceSpendCurrency(4);
+			Assert.Equal(6, CurrencyManager.GetInstance().GetAmount());
 		}
 
 		[Fact]

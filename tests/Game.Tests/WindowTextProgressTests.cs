@@ -53,6 +53,13 @@ namespace Game.Tests
 				Assert.Equal(x, letters.Select(l => l.position.x), (p, q) => Math.Abs(p - q) < 1e-3f);
 				Assert.Equal(12, text.GetComponent<MeshFilter>().mesh.vertices.Length);
 			}
+
+			// the font holds the glyphs the game draws: a star as wide as a letter, the slash and the full stop have cells
+			text.DrawText("total>33/255.");
+			SpriteDefinition[] glyphs = text.GetComponent<TextModel>().letters;
+			Assert.Equal(35.1f, glyphs[5].position.x - glyphs[6].position.x, 3);
+			Vector2[] uv = text.GetComponent<MeshFilter>().mesh.uv;
+			Assert.All(new[] { 5, 8, 12 }, i => Assert.NotEqual(uv[4 * i], uv[4 * i + 3]));
 		}
 
 		[Fact]

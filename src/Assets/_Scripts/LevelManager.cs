@@ -90,7 +90,7 @@ public class LevelManager {
 	public virtual Level GetNextLevel() {
 		Debug.Log("GetNextLevel - currentLevelId:"+currentLevelId+", currentSetId:"+currentSetId);
 		if(currentLevelId == (sets[currentSetId] as LevelSet).levels.length-1) {
-			if(currentSetId == sets.length-1) { //On last level
+			if(currentSetId == sets.length-1 || (sets[currentSetId+1] as LevelSet).levels.length == 0) { //On last level
 				return null;
 			} else {
 				return (Level)(sets[currentSetId+1] as LevelSet).levels[0];

@@ -40,6 +40,7 @@ using UnityEngine;
 			}
 			l.Add(touch);
 		}
+		if(Input.touches.Length == 0 && touchCount() > 0) l.Add(getMouseTouch(0));
 		var cnt = l.length;
 		pTouches = new ProxyTouch[cnt];
 		if(cnt >0){
@@ -71,6 +72,7 @@ using UnityEngine;
 			touch.phase = ProxyTouchPhase.Ended;//hack  for now we need to end evey touch no matter what.
 		}
 		lastPhase = touch.phase;
+		lastPos = touch.position;
 		return touch;
 	}
 public virtual void Main() {

@@ -62,7 +62,7 @@ public class CurrencyManager : MonoBehaviour
 	}		
 	public virtual bool SpendCurrency(int spendAmount)
 	{
-		if(spendAmount <= amount)
+		if(spendAmount <= GetAmount())
 		{
 			amount-=spendAmount;
 			SetAmount(amount);
@@ -74,7 +74,7 @@ public class CurrencyManager : MonoBehaviour
 	
 	public virtual bool ForceSpendCurrency(int spendAmount)
 	{
-		amount-=spendAmount;
+		amount=GetAmount()-spendAmount;
 		if(amount < 0)
 			amount = 0;
 		SetAmount(amount);
@@ -84,7 +84,7 @@ public class CurrencyManager : MonoBehaviour
 
 	public virtual void AddCurrency(int addAmount)
 	{	
-		amount+=addAmount;
+		amount=GetAmount()+addAmount;
 		SetAmount(amount);
 
 	}
@@ -198,7 +198,7 @@ public class CurrencyManager : MonoBehaviour
 			{
 				int earned = int.Parse(getWWW.text);
 				
-				SetAmount(amount+earned);
+				SetAmount(GetAmount()+earned);
 
 				if(earned == 1)
 				WindowSystem.GetInstance().launchWindow ("IntermediateWindow","You've earned " + earned + " Monster Token!", "ok");
