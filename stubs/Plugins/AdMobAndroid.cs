@@ -12,7 +12,6 @@ public enum AdMobAndroidAd
 
 public class AdMobAndroid
 {
-	public static bool bannerCreated;
 	public static bool bannerHidden;
 
 	public static void init(string publisherId)
@@ -30,7 +29,6 @@ public class AdMobAndroid
 
 	public static void createBanner(AdMobAndroidAd type, float x, float y)
 	{
-		bannerCreated = true;
 		bannerHidden = false;
 		AdMobAndroidManager.Answer();
 	}
@@ -42,7 +40,6 @@ public class AdMobAndroid
 
 	public static void destroyBanner()
 	{
-		bannerCreated = false;
 	}
 
 	public static void hideBanner(bool hide)

@@ -7,7 +7,6 @@ public class OpenFeintManager
 {
 	public static OpenFeintManager Instance = new OpenFeintManager();
 
-	public bool isInitialized;
 	public string appName;
 	public Hashtable scores = new Hashtable();                  // leaderboard id -> last score submitted
 	public List<int> unlockedAchievements = new List<int>();
@@ -16,7 +15,6 @@ public class OpenFeintManager
 	public void Init(string name, string productKey, string productSecret, string appId, int orientation)
 	{
 		appName = name;
-		isInitialized = true;
 	}
 
 	public void SubmitScore(string leaderboardId, int score)

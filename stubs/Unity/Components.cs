@@ -179,7 +179,8 @@ namespace UnityEngine
 		public float pitch = 1;
 		public float minDistance = 1;
 		public float maxDistance = 500;
-		public bool isPlaying;
+		/// <summary>Runtime state: an instance is silent until Play.</summary>
+		[System.NonSerialized] public bool isPlaying;
 		public float time;
 
 		public void Play() { isPlaying = true; }
@@ -242,10 +243,9 @@ namespace UnityEngine
 	/// <summary>A Java object on Android: here it records the calls made on it.</summary>
 	public class AndroidJavaObject
 	{
-		public readonly string className;
 		public readonly List<(string method, object[] args)> calls = new List<(string, object[])>();
 
-		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+		public AndroidJavaObject(string className, params object[] args) { }
 
 		public void Call(string methodName, params object[] args) { calls.Add((methodName, args)); }
 	}
@@ -258,8 +258,6 @@ namespace UnityEngine
 			Vector3 p = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0);
 			return Input.GetMouseButtonDown(0) && position.Contains(p);
 		}
-
-		public static void Label(Rect position, string text) { }
 
 		public static void Label(Rect position, Texture image) { }
 	}

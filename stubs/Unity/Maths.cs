@@ -142,8 +142,6 @@ namespace UnityEngine
 			return AngleAxis((float) (Math.Acos(d) * Mathf.Rad2Deg), Vector3.Cross(a, b));
 		}
 
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
 		{
 			Quaternion turn = FromToRotation(Vector3.forward, forward);

@@ -173,7 +173,6 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public float mass = 1;
-		public float drag;
 		public bool isKinematic;
 		public bool detectCollisions = true;
 		public float sleepVelocity = 0.14f;
@@ -200,8 +199,6 @@ namespace UnityEngine
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 
 		public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force); }
-
-		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { AddForce(force, mode); }
 
 		public void AddExplosionForce(float force, Vector3 explosionPosition, float radius)
 		{
@@ -238,13 +235,7 @@ namespace UnityEngine
 		// Collisions are not simulated here: the host reports them.
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore) { }
 
-		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, Mathf.Infinity, -1); }
-
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray, out hit, distance, -1); }
-
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(new Ray(origin, direction), out hit, Mathf.Infinity, -1); }
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(new Ray(origin, direction), out hit, distance, -1); }
 
 		/// <summary>The nearest enabled collider of an active object on the mask's layers that the ray enters.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask)

@@ -36,11 +36,33 @@ namespace Game.Tests
 			Assert.Equal(new[] { "SceneHopper", "FirstScreenMainGame" }, loads);
 			Assert.Equal("FirstScreenMainGame", Application.loadedLevelName);
 			Assert.True(main);
+			// a 480x320 screen: low quality, no antialiasing
+			Assert.Equal(DisplayQuality.LOW, QualityController.DefaultController().getQuality());
+			Assert.Equal(0, QualityController.DefaultController().getAntialiasing());
 			Assert.Equal(QualityLevel.Fast, QualitySettings.currentLevel);
 			Assert.Equal("A Monster Ate My Homework", OpenFeintManager.Instance.appName);
 			Assert.Equal(1, PlayerPrefs.GetInt("areActionsEnabled"));
 			Assert.Equal(1, PlayerPrefs.GetInt("checkActionsEnabled"));
 			Assert.NotNull(GameObject.Find("AndroidPurchaseManager"));
+
+			// a 1280x800 screen: high quality, antialiased
+			Engine.Reset();
+			Screen.width = 1280;
+			Screen.height = 800;
+			try
+			{
+				Make("_MainPersistent", typeof(MainPersistent));
+				Engine.Step(0.05f);
+				Assert.Equal(DisplayQuality.HIGH, QualityController.DefaultController().getQuality());
+				Assert.Equal(2, QualityController.DefaultController().getAntialiasing());
+				Assert.Equal(QualityLevel.Good, QualitySettings.currentLevel);
+				Assert.Equal(AnisotropicFiltering.ForceEnable, QualitySettings.anisotropicFiltering);
+			}
+			finally
+			{
+				Screen.width = 480;
+				Screen.height = 320;
+			}
 		}
 
 		[Fact]
@@ -171,7 +193,7 @@ namespace Game.Tests
 		}
 
 		// A screen run by MonsterBlocks (navigation or level select), as the scene holds it; the sky and interface proxies
-		// report their parts, and the nav buttons' part (another prefab) is reported as its proxy would.
+		// report their parts.
 		static GameObject BlocksScene(SceneType type, string rest)
 		{
 			GameObject camera = Make("_MainCamera", typeof(Camera));
@@ -205,15 +227,14 @@ namespace Game.Tests
 
 		static void Ready()
 		{
-			Engine.Step(0.1f);
-			NotificationCenter.DefaultCenter().PostNotification(null, "OnResourceLoaded", "nav");
-			Engine.Run(1.2f, 0.1f);
+			Engine.Run(1.3f, 0.1f);
 		}
 
 		static ZoneDescription[] Navigation()
 		{
 			GameObject nav = BlocksScene(SceneType.NAVIGATION, "NavigationController");
 			nav.GetComponent<NavigationController>().levelSetBlock = (GameObject) Resources.Load("LevelData/LevelSetBlock");
+			Make("_GameNavButtons", typeof(GameNavButtonsProxy));
 			nav.SetActive(true);
 			Ready();
 			return (ZoneDescription[]) UnityEngine.Object.FindObjectsOfType(typeof(ZoneDescription));
@@ -461,7 +482,7 @@ namespace Game.Tests
 			CurrencyManager.GetInstance().AddCurrency(20);
 			Assert.False(grade3.getMoreCoinsButton.gameObject.active);
 			Tap(grade3.unlockButton, "InterfaceCamera");
-			Assert.Equal("Spend 20 Monster Tokens to unlock Grade 3?", (WindowSystem.GetInstance().currentWindow.GetComponentInChildren(typeof(DynamicText)) as DynamicText).message);
+			Assert.Equal("Spend 20 Monster Tokens to unlock Grade 3?", Message());
 			Tap(GameObject.Find("IntermediateWindow/Confirm").transform, "IntermediateWindow/windowCamera");
 			Assert.Equal(6, CurrencyManager.GetInstance().GetAmount());
 			Assert.True(ScoreData2.GetInstance().isZoneUnlocked(2));

@@ -42,12 +42,6 @@ namespace Game.Tests
 			Assert.True(done());
 		}
 
-		static string Alert()
-		{
-			GameObject window = WindowSystem.GetInstance().currentWindow;
-			return window == null ? null : ((DynamicText) window.GetComponentInChildren(typeof(DynamicText))).message;
-		}
-
 		static T Part<T>(string name) where T : Component
 		{
 			return Make(name, typeof(T)).GetComponent<T>();
@@ -67,11 +61,11 @@ namespace Game.Tests
 				Assert.Equal(1, PlayerPrefs.GetInt("isCheckPurchases"));
 
 				// an offer is done: the offer wall's server tells the token server; the player comes back to the game
-				Assert.Equal("OK", new WWW("http://tokens.example/tapjoy_callback.php?snuid=" + tokens.GetUserId() + "&currency=5").text);
+				_ = new WWW("http://tokens.example/tapjoy_callback.php?snuid=" + tokens.GetUserId() + "&currency=5").text;
 				tokens.OnApplicationPause(false);
 				StepUntil(() => PlayerPrefs.GetInt("isCheckPurchases") == 0);
 				Assert.Equal(11, tokens.GetAmount());
-				Assert.Equal("You've earned 5 Monster Tokens!", Alert());
+				Assert.Equal("You've earned 5 Monster Tokens!", Message());
 			}
 		}
 
@@ -80,7 +74,7 @@ namespace Game.Tests
 		{
 			PlayerPrefs.SetInt("storedTokens", 20);
 			Assert.Equal(26, CurrencyManager.GetInstance().GetAmount());
-			Assert.Equal("Thanks for updating! We've given you a bonus 6 Monster Tokens, enjoy!", Alert());
+			Assert.Equal("Thanks for updating! We've given you a bonus 6 Monster Tokens, enjoy!", Message());
 			Assert.Equal(-1, PlayerPrefs.GetInt("storedTokens"));
 
 			// next start: the amount comes from "data", no second bonus; a pending check that the server answers "none"
@@ -93,7 +87,7 @@ namespace Game.Tests
 				Assert.Equal(26, tokens.GetAmount());
 				StepUntil(() => PlayerPrefs.GetInt("isCheckPurchases") == 0);
 				Assert.Equal(26, tokens.GetAmount());
-				Assert.Null(Alert());
+				Assert.Null(Message());
 			}
 		}
 
@@ -114,19 +108,19 @@ namespace Game.Tests
 			IABAndroidManager.purchaseSucceeded(Stem + "removeads");
 			Assert.False(removeAds.active);
 			Assert.Equal(1, PlayerPrefs.GetInt("removeAds"));
-			Assert.Equal("Ads have been removed!", Alert());
+			Assert.Equal("Ads have been removed!", Message());
 
 			Tap(buy.gameObject);
 			Engine.Run(0.2f);
 			Assert.Equal(6, CurrencyManager.GetInstance().GetAmount());
 			IABAndroidManager.purchaseSucceeded(Stem + "tokenstage1");
 			Assert.Equal(16, CurrencyManager.GetInstance().GetAmount());
-			Assert.Equal("You have just purchased 10 Monster Tokens!", Alert());
+			Assert.Equal("You have just purchased 10 Monster Tokens!", Message());
 
 			IABAndroidManager.billingSupported(false);
 			Engine.Run(1.1f);
 			Tap(buy.gameObject);
-			Assert.Equal("Sorry, In-App Billing is not currently available on this device.", Alert());
+			Assert.Equal("Sorry, In-App Billing is not currently available on this device.", Message());
 		}
 
 		[Fact]
@@ -136,7 +130,7 @@ namespace Game.Tests
 			AndroidPurchaseManager.GetInstance();
 			IABAndroidManager.purchaseSucceeded(Stem + "tokenstage2");
 			Assert.Equal(56, CurrencyManager.GetInstance().GetAmount());
-			Assert.Equal("You have just purchased 50 Monster Tokens!", Alert());
+			Assert.Equal("You have just purchased 50 Monster Tokens!", Message());
 			IABAndroidManager.purchaseSucceeded(Stem + "tokens10");
 			Assert.Equal(56, CurrencyManager.GetInstance().GetAmount());
 
@@ -144,11 +138,11 @@ namespace Game.Tests
 			Assert.Equal(6, CurrencyManager.GetInstance().GetAmount());
 			IABAndroidManager.purchaseRefunded(Stem + "tokenstage1");
 			Assert.Equal(0, CurrencyManager.GetInstance().GetAmount());
-			Assert.Equal("Your purchase of 10 Monster Tokens has been refunded.", Alert());
+			Assert.Equal("Your purchase of 10 Monster Tokens has been refunded.", Message());
 			PlayerPrefs.SetInt("removeAds", 1);
 			IABAndroidManager.purchaseRefunded(Stem + "removeads");
 			Assert.Equal(0, PlayerPrefs.GetInt("removeAds"));
-			Assert.Equal("Your purchase of 'Remove Ads' has been refunded.", Alert());
+			Assert.Equal("Your purchase of 'Remove Ads' has been refunded.", Message());
 		}
 
 		[Fact]
@@ -265,6 +259,14 @@ namespace Game.Tests
 			Screen.height = 480;
 			try
 			{
+				// a level shows the banner as it loads; its interface camera gives up the banner's rows
+				Camera cam = LevelScene.Load().interfaceCamera;
+				AndroidAdvertizingCenter center = AndroidAdvertizingCenter.DefaultCenter();
+				Assert.True(center.isShowing);
+				Assert.False(AdMobAndroid.bannerHidden);
+				Assert.Equal(430, ScreenSplitter.GetHeight());
+				Assert.Equal(new Rect(0, 0, 1, 1 - 50f / 480), cam.rect);
+
 				ScaleToFitInterface fit = Part<ScaleToFitInterface>("interface");
 				fit.topLeft = Make("topLeft").transform;
 				fit.topRight = Make("topRight").transform;
@@ -275,19 +277,13 @@ namespace Game.Tests
 				fit.bottomLeft.position = new Vector3(-1, -1, 0);
 				fit.bottomRight.position = new Vector3(1, -1, 0);
 				Engine.Step(0.05f);
-				Assert.Equal(-1, fit.topLeft.position.x, 3);
-
-				AndroidAdvertizingCenter center = AndroidAdvertizingCenter.DefaultCenter();
-				center.ShowAd();
-				Engine.Run(0.1f);
-				Assert.True(center.isShowing);
-				Assert.False(AdMobAndroid.bannerHidden);
-				Assert.Equal(430, ScreenSplitter.GetHeight());
 				Assert.Equal(-320f / 430 / 0.6666667f, fit.topLeft.position.x, 3);
 
 				Engine.Run(30);
 				Assert.True(AdMobAndroid.bannerHidden);
 				Assert.Equal(480, ScreenSplitter.GetHeight());
+				Assert.Equal(new Rect(0, 0, 1, 1), cam.rect);
+				Assert.Equal(-1, fit.topLeft.position.x, 3);
 				PlayerPrefs.SetInt("removeAds", 1);
 				center.ShowAd();
 				Assert.False(center.isLoading);

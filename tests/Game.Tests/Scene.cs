@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -46,5 +47,14 @@ namespace Game.Tests
 
 		/// <summary>A finger down and up on the object, as RayCastManager hands them on.</summary>
 		protected static void Tap(GameObject target) { Touch(target).endTouch(new ProxyTouch()); }
+
+		/// <summary>The open window's message as its lines show it; null when no window is open.</summary>
+		protected static string Message()
+		{
+			GameObject window = WindowSystem.GetInstance().currentWindow;
+			if (window == null) return null;
+			Component[] lines = window.GetComponentInChildren(typeof(DynamicText)).GetComponentsInChildren(typeof(TextDisplay));
+			return string.Join(" ", lines.Select(line => ((TextDisplay) line).displayText).Where(text => text != ""));
+		}
 	}
 }

@@ -7,8 +7,6 @@ namespace Game.Tests
 {
 	public class WindowTextProgressTests : Scene
 	{
-		static string Message() { return (WindowSystem.GetInstance().currentWindow.GetComponentInChildren(typeof(DynamicText)) as DynamicText).message; }
-
 		[Fact]
 		public void ProgressRules_TotalsUnlockCompletionAndOldSaves()
 		{
@@ -65,20 +63,23 @@ namespace Game.Tests
 		[Fact]
 		public void ConfirmWindow_CallsBackAndClosesWhileInteractionIsLocked()
 		{
-			Make("_MainCamera", typeof(Camera));
-			Make("Point light", typeof(Light));
-			MonsterBlocks game = Make("_GameEngine", typeof(BlockManager), typeof(MonsterBlocks)).GetComponent<MonsterBlocks>();
-			var enabled = typeof(MonsterBlocks).GetField("interactionEnabled", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-			bool confirmed = false;
-			WindowSystem.GetInstance().launchWindow("IntermediateWindow", "Spend 2 Monster Tokens to skip this level?", () => confirmed = true);
-			GameObject window = WindowSystem.GetInstance().currentWindow;
-			Assert.Equal("Spend 2 Monster Tokens to skip this level?", Message());
-			Assert.False((bool) enabled.GetValue(game));
+			LevelScene level = LevelScene.Load();
+			int confirmed = 0;
+			foreach (string button in new[] { "Confirm", "Close" })
+			{
+				WindowSystem.GetInstance().launchWindow("IntermediateWindow", "Spend 2 Monster Tokens to skip this level?", () => confirmed++);
+				GameObject window = WindowSystem.GetInstance().currentWindow;
+				Assert.Equal("Spend 2 Monster Tokens to skip this level?", Message());
+				int balls = LevelScene.Balls().Length;
+				level.Tap(new Vector2(20, 300));
+				Assert.Equal(balls, LevelScene.Balls().Length);
 
-			Tap(window.GetComponentInChildren(typeof(Camera)) as Camera, window.transform.Find("Confirm").gameObject);
-			Assert.True(confirmed);
-			Assert.True(window == null);
-			Assert.True((bool) enabled.GetValue(game));
+				Tap(window.GetComponentInChildren(typeof(Camera)) as Camera, window.transform.Find(button).gameObject);
+				Assert.True(window == null);
+				level.Tap(new Vector2(20, 300));
+				Assert.Equal(balls + 1, LevelScene.Balls().Length);
+			}
+			Assert.Equal(1, confirmed);
 		}
 
 		[Fact]

@@ -7,10 +7,8 @@ public class DynamicText : MonoBehaviour
 {
 	public TextDisplay[] lines;
 	public int lineLength = 20;
-	public string message = string.Empty;
 	public virtual void SetMessage(string text)
 	{
-		this.message = text;
 		if (this.lines == null || this.lines.Length == 0)
 		{
 			Component[] found = this.gameObject.GetComponentsInChildren(typeof(TextDisplay), true);
