@@ -328,12 +328,12 @@ namespace Game.Tests
 		public void Sky_LoadsAndTurnsWithTheWind()
 		{
 			MaterialOffsetController flow = Make("water", typeof(MaterialOffsetController)).GetComponent<MaterialOffsetController>();
+			flow.materials = new[] { new Material() };
 			flow.displace = new[] { new Vector2(0.5f, 0) };
 			flow.offset = new[] { Vector2.zero };
 			BannerScroller banner = Make("banner", typeof(BannerScroller)).GetComponent<BannerScroller>();
 			banner.scrollA = Make("a").transform;
 			banner.scrollB = Make("b").transform;
-			flow.materials = new[] { new Material() };
 			var (sky, scaler) = SkyScene();
 			// a 480x320 screen: the low sky and light textures
 			Assert.Equal("sky_low", sky.materials[0].name);
@@ -356,17 +356,9 @@ namespace Game.Tests
 			Engine.Reset();
 			Screen.width = 1280;
 			Screen.height = 800;
-			try
-			{
-				(sky, scaler) = SkyScene();
-				Assert.Equal("sky", sky.materials[0].name);
-				Assert.Same(scaler.heavyTextures[0], scaler.materials[0].mainTexture);
-			}
-			finally
-			{
-				Screen.width = 480;
-				Screen.height = 320;
-			}
+			(sky, scaler) = SkyScene();
+			Assert.Equal("sky", sky.materials[0].name);
+			Assert.Same(scaler.heavyTextures[0], scaler.materials[0].mainTexture);
 		}
 
 		[Fact]
@@ -427,8 +419,6 @@ namespace Game.Tests
 			}
 			finally
 			{
-				Screen.width = 480;
-				Screen.height = 320;
 				Input.deviceOrientation = DeviceOrientation.LandscapeLeft;
 				Screen.orientation = ScreenOrientation.LandscapeLeft;
 			}

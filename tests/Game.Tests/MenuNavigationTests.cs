@@ -49,20 +49,12 @@ namespace Game.Tests
 			Engine.Reset();
 			Screen.width = 1280;
 			Screen.height = 800;
-			try
-			{
-				Make("_MainPersistent", typeof(MainPersistent));
-				Engine.Step(0.05f);
-				Assert.Equal(DisplayQuality.HIGH, QualityController.DefaultController().getQuality());
-				Assert.Equal(2, QualityController.DefaultController().getAntialiasing());
-				Assert.Equal(QualityLevel.Good, QualitySettings.currentLevel);
-				Assert.Equal(AnisotropicFiltering.ForceEnable, QualitySettings.anisotropicFiltering);
-			}
-			finally
-			{
-				Screen.width = 480;
-				Screen.height = 320;
-			}
+			Make("_MainPersistent", typeof(MainPersistent));
+			Engine.Step(0.05f);
+			Assert.Equal(DisplayQuality.HIGH, QualityController.DefaultController().getQuality());
+			Assert.Equal(2, QualityController.DefaultController().getAntialiasing());
+			Assert.Equal(QualityLevel.Good, QualitySettings.currentLevel);
+			Assert.Equal(AnisotropicFiltering.ForceEnable, QualitySettings.anisotropicFiltering);
 		}
 
 		[Fact]

@@ -257,42 +257,34 @@ namespace Game.Tests
 		{
 			Screen.width = 320;
 			Screen.height = 480;
-			try
-			{
-				// a level shows the banner as it loads; its interface camera gives up the banner's rows
-				Camera cam = LevelScene.Load().interfaceCamera;
-				AndroidAdvertizingCenter center = AndroidAdvertizingCenter.DefaultCenter();
-				Assert.True(center.isShowing);
-				Assert.False(AdMobAndroid.bannerHidden);
-				Assert.Equal(430, ScreenSplitter.GetHeight());
-				Assert.Equal(new Rect(0, 0, 1, 1 - 50f / 480), cam.rect);
+			// a level shows the banner as it loads; its interface camera gives up the banner's rows
+			Camera cam = LevelScene.Load().interfaceCamera;
+			AndroidAdvertizingCenter center = AndroidAdvertizingCenter.DefaultCenter();
+			Assert.True(center.isShowing);
+			Assert.False(AdMobAndroid.bannerHidden);
+			Assert.Equal(430, ScreenSplitter.GetHeight());
+			Assert.Equal(new Rect(0, 0, 1, 1 - 50f / 480), cam.rect);
 
-				ScaleToFitInterface fit = Part<ScaleToFitInterface>("interface");
-				fit.topLeft = Make("topLeft").transform;
-				fit.topRight = Make("topRight").transform;
-				fit.bottomLeft = Make("bottomLeft").transform;
-				fit.bottomRight = Make("bottomRight").transform;
-				fit.topLeft.position = new Vector3(-1, 1, 0);
-				fit.topRight.position = new Vector3(1, 1, 0);
-				fit.bottomLeft.position = new Vector3(-1, -1, 0);
-				fit.bottomRight.position = new Vector3(1, -1, 0);
-				Engine.Step(0.05f);
-				Assert.Equal(-320f / 430 / 0.6666667f, fit.topLeft.position.x, 3);
+			ScaleToFitInterface fit = Part<ScaleToFitInterface>("interface");
+			fit.topLeft = Make("topLeft").transform;
+			fit.topRight = Make("topRight").transform;
+			fit.bottomLeft = Make("bottomLeft").transform;
+			fit.bottomRight = Make("bottomRight").transform;
+			fit.topLeft.position = new Vector3(-1, 1, 0);
+			fit.topRight.position = new Vector3(1, 1, 0);
+			fit.bottomLeft.position = new Vector3(-1, -1, 0);
+			fit.bottomRight.position = new Vector3(1, -1, 0);
+			Engine.Step(0.05f);
+			Assert.Equal(-320f / 430 / 0.6666667f, fit.topLeft.position.x, 3);
 
-				Engine.Run(30);
-				Assert.True(AdMobAndroid.bannerHidden);
-				Assert.Equal(480, ScreenSplitter.GetHeight());
-				Assert.Equal(new Rect(0, 0, 1, 1), cam.rect);
-				Assert.Equal(-1, fit.topLeft.position.x, 3);
-				PlayerPrefs.SetInt("removeAds", 1);
-				center.ShowAd();
-				Assert.False(center.isLoading);
-			}
-			finally
-			{
-				Screen.width = 480;
-				Screen.height = 320;
-			}
+			Engine.Run(30);
+			Assert.True(AdMobAndroid.bannerHidden);
+			Assert.Equal(480, ScreenSplitter.GetHeight());
+			Assert.Equal(new Rect(0, 0, 1, 1), cam.rect);
+			Assert.Equal(-1, fit.topLeft.position.x, 3);
+			PlayerPrefs.SetInt("removeAds", 1);
+			center.ShowAd();
+			Assert.False(center.isLoading);
 		}
 
 		[Fact]

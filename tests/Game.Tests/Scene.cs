@@ -16,7 +16,13 @@ namespace Game.Tests
 			Engine.Reset();
 		}
 
-		public void Dispose() { Engine.Reset(); }
+		/// <summary>Drops the test's objects and gives the next test the 480x320 screen.</summary>
+		public void Dispose()
+		{
+			Engine.Reset();
+			Screen.width = 480;
+			Screen.height = 320;
+		}
 
 		/// <summary>A GameObject with the given scripts, as a scene would hold it.</summary>
 		protected static GameObject Make(string name, params Type[] components)
