@@ -134,6 +134,7 @@ public class ThumbSlider : InteractiveGameObject{
 		dist = dist >= 0 ? dist : -dist;
 		
 		if( rotationTarget != null ){
+			isSliding = true;
 			iTween.MoveTo(rotationTarget.gameObject, iTween.Hash("x", -targLoc*slideItemDist, "time", dist/16));
 		}
 	}
@@ -156,6 +157,7 @@ public class ThumbSlider : InteractiveGameObject{
 			
 			
 			if( dist != 0 ){
+				isSliding = true;
 				iTween.MoveTo(rotationTarget.gameObject, iTween.Hash("x", -slideLoc*slideItemDist, "time", dist/16));
 				
 				

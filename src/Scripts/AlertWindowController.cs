@@ -20,9 +20,9 @@ public class AlertWindowController : InteractiveWindowController
     {
         if (buttonType == "back") {
             Transform closeTransform = gameObject.GetComponentInChildren(typeof(CloseWindowButton)).transform;
-            Vector3 closePosition = closeTransform.position;
+            Vector3 closePosition = closeTransform.localPosition;
             closePosition.x = 0;
-            closeTransform.position = closePosition;
+            closeTransform.localPosition = closePosition;
             Transform confirmTransform = gameObject.GetComponentInChildren(typeof(ConfirmWindowButton)).transform;
             Vector3 confirmPosition = confirmTransform.localPosition;
             confirmPosition.x = -100;

@@ -674,18 +674,18 @@ public class BlockManager : UnityEngine.MonoBehaviour {
         UnityEngine.GameObject[] showGroup = new UnityEngine.GameObject[monsters.length];
         int trackValue= 0;
         
-        for(int i=0; i<monsters.length;i++)
+        for(int i=0; i<showGroup.Length;i++)
         {
-            if(monsters.Get(trackValue) == null)
+            if(monsters.Get(trackValue) as BlockBase == null)
             {
                 monsters.RemoveAt(trackValue);
             }
             else
             {
-                BlockBase tBlock = ((BlockBase)monsters.Get(i));
-                print("found block "+monsters.Get(i));
+                BlockBase tBlock = ((BlockBase)monsters.Get(trackValue));
+                print("found block "+monsters.Get(trackValue));
                 
-                if(monsters.Get(i) != null){
+                if(monsters.Get(trackValue) != null){
                     showGroup[i] = tBlock.gameObject;
                 }
                 else{

@@ -184,7 +184,8 @@ public class RayCastManager : MonoBehaviour
 			}
 			//remove objects that are not supposed to be here
 			item = 0;
-			for (count = 0; count < interactionObjects.length; count ++)
+			size = interactionObjects.length;
+			for (count = 0; count < size; count ++)
 			{
 				io = (InteractionObject)interactionObjects[item];
 				if (io.isFinished)

@@ -45,7 +45,7 @@ public class SoftBodyScript : MonoBehaviour
 			{
 				object o = RuntimeServices.Coerce(d.Current, typeof(GameObject));
 				GameObject go = (GameObject) o;
-				if (Vector3.Distance(vert, go.transform.position) < (float) .1f)
+				if (Vector3.Distance(transform.TransformPoint(vert), go.transform.position) < (float) .1f)
 				{
 					used = true;
 					ballList.Add(go);
@@ -73,7 +73,7 @@ public class SoftBodyScript : MonoBehaviour
 			while (d.MoveNext())
 			{	
 				object o =  d.Current;
-				if (RuntimeServices.EqualityOperator(o, done)) found=true ;
+				if (RuntimeServices.EqualityOperator(o, done) || RuntimeServices.EqualityOperator(o, (String.Empty) + node3 + "_" + node2)) found=true ;
 			}
 			if (!found)
 			{
@@ -86,7 +86,7 @@ public class SoftBodyScript : MonoBehaviour
 			while(d.MoveNext())
 			{	
 				object o =  d.Current;
-				if (RuntimeServices.EqualityOperator(o, done)) found=true ;
+				if (RuntimeServices.EqualityOperator(o, done) || RuntimeServices.EqualityOperator(o, (String.Empty) + node4 + "_" + node3)) found=true ;
 			}
 			if (!found)
 			{
@@ -99,7 +99,7 @@ public class SoftBodyScript : MonoBehaviour
 			while(d.MoveNext())
 			{	
 				object o =  d.Current;
-				if (RuntimeServices.EqualityOperator(o, done)) found=true ;
+				if (RuntimeServices.EqualityOperator(o, done) || RuntimeServices.EqualityOperator(o, (String.Empty) + node2 + "_" + node4)) found=true ;
 			}
 			if (!found)
 			{

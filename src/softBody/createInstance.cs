@@ -13,7 +13,8 @@ public class createInstance : MonoBehaviour
 		if (pref != null)
 		{
 			UnityEngine.Object.Instantiate(pref, new Vector3(0, 0, 0), Quaternion.identity);
-			UnityEngine.Object.Instantiate(pref2, new Vector3(0, 0, 0), Quaternion.identity);
+			if (pref2 != null)
+				UnityEngine.Object.Instantiate(pref2, new Vector3(0, 0, 0), Quaternion.identity);
 		}
 	}
 

@@ -239,6 +239,28 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void Help_IsolationMadeOnDemandTakesEveryLiveMonsterAndPutsEachLayerBack()
+		{
+			BlockManager bm = Level();
+			MonsterBlock[] monsters = { Block<MonsterBlock>("m0", Vector3.zero), Block<MonsterBlock>("m1", Vector3.right), Block<MonsterBlock>("m2", -Vector3.right) };
+			foreach (MonsterBlock m in monsters) m.gameObject.layer = 8;
+			Engine.Step(0.1f);
+			GameObject face = monsters[2].transform.Find("face").gameObject;
+			UnityEngine.Object.Destroy(monsters[1].gameObject);
+			Engine.Step(0.1f);
+
+			bm.isolateMonsters();
+			Engine.Step(0.1f);
+			IsolationCamera iso = GameObject.Find("_IsolationCamera").GetComponent<IsolationCamera>();
+			Assert.True(iso.isolationCamera.enabled);
+			Assert.Equal(new[] { 12, 12, 12 }, new[] { monsters[0].gameObject.layer, monsters[2].gameObject.layer, face.layer });
+
+			IsolationCamera.ResetIsolation();
+			Assert.False(iso.isolationCamera.enabled);
+			Assert.Equal(new[] { 8, 8, 0 }, new[] { monsters[0].gameObject.layer, monsters[2].gameObject.layer, face.layer });
+		}
+
+		[Fact]
 		public void LookAround_ThumbSliderDragAndArrowKeysTurnTheViewWithinItsLimit()
 		{
 			LevelSettings settings = Make("_Settings", typeof(LevelSettings)).GetComponent<LevelSettings>();
@@ -395,6 +417,10 @@ namespace Game.Tests
 			Assert.True(message.gameObject.activeInHierarchy);
 			Assert.Equal(Vector3.zero, message.transform.position);
 			Assert.Equal(2, GameObject.FindObjectsOfType(typeof(Transform)).Count(t => t.name == "sparkle(Clone)"));
+
+			// the second spin turns on from the first: a full turn
+			Engine.Run(1);
+			Assert.True(Quaternion.Angle(Quaternion.identity, spinner.transform.rotation) < 1);
 		}
 
 		[Fact]
@@ -427,6 +453,7 @@ namespace Game.Tests
 		[Fact]
 		public void DropGame_TiltsFallsFollowsTheBallAndEndsOnTheTopTrigger()
 		{
+			UnityEngine.Random.InitState(1);
 			GameObject cam = Make("_MainCamera", typeof(Camera));
 			cam.transform.position = new Vector3(0, 0, -20);
 			Input.acceleration = new Vector3(0, 0, -1);
@@ -454,6 +481,7 @@ namespace Game.Tests
 			Transform[] shelves = GameObject.FindObjectsOfType(typeof(Shelf)).Select(s => ((Shelf) s).transform).Where(t => t.name == "shelf(Clone)").ToArray();
 			Assert.Equal(20, shelves.Length);
 			Assert.Equal(-40f, shelves.Min(t => t.position.y));
+			Assert.All(shelves.SelectMany(s => s.GetComponentsInChildren<BoxCollider>()), plank => Assert.True(plank.transform.localScale.x > 0));
 
 			top.SendMessage("OnCollisionEnter", new Collision { collider = ball.collider });
 			Assert.Equal("GeekClassicsGameOver", Application.loadedLevelName);
@@ -463,9 +491,11 @@ namespace Game.Tests
 		public void SoftBodies_ABallPerVertexJoinedAlongTrianglesAndTheMeshFollows()
 		{
 			GameObject soft = Make("soft", typeof(MeshFilter), typeof(MeshRenderer));
+			soft.transform.position = new Vector3(5, 0, 0);
 			soft.GetComponent<MeshFilter>().mesh = Tetrahedron();
 			soft.AddComponent<SoftBodyScript>();
 			GameObject blob = Make("blob", typeof(MeshFilter), typeof(MeshRenderer));
+			blob.transform.position = new Vector3(0, 0, 5);
 			blob.GetComponent<MeshFilter>().mesh = Tetrahedron();
 			BlobController controller = blob.AddComponent<BlobController>();
 			controller.ballObject = Make("blobBall", typeof(SphereCollider), typeof(Rigidbody), typeof(ConstantForce));
@@ -481,10 +511,10 @@ namespace Game.Tests
 
 			Rigidbody[] softBalls = GameObject.FindObjectsOfType(typeof(Rigidbody)).Cast<Rigidbody>().Where(r => r.name == "ballObject(Clone)").ToArray();
 			Assert.Equal(4, softBalls.Length);
-			Assert.Equal(12, softBalls.Sum(b => b.GetComponents(typeof(HingeJoint)).Length));
+			Assert.Equal(6, softBalls.Sum(b => b.GetComponents(typeof(HingeJoint)).Length));
 			Rigidbody[] blobBalls = GameObject.FindObjectsOfType(typeof(Rigidbody)).Cast<Rigidbody>().Where(r => r.name == "blobBall(Clone)").ToArray();
 			Assert.Equal(4, blobBalls.Length);
-			Assert.Equal(12, blobBalls.Sum(b => b.GetComponents(typeof(HingeJoint)).Length));
+			Assert.Equal(6, blobBalls.Sum(b => b.GetComponents(typeof(HingeJoint)).Length));
 			Assert.False(meshCollider.smoothSphereCollisions);
 
 			softBalls[3].position += new Vector3(0, 0, 2);

@@ -269,7 +269,22 @@ namespace Game.Tests
 			Assert.Equal(2, PlayerPrefs.GetInt("lastViewZone"));
 			Assert.Equal(new[] { true, false, true, true, true }, Array.ConvertAll(monsters, m => m.rigidbody.isKinematic));
 			Engine.Run(1f, 0.1f);
-			Assert.Equal(-16, GameObject.Find("_MainCamera").transform.position.x, 3);
+			Transform view = GameObject.Find("_MainCamera").transform;
+			Assert.Equal(-16, view.position.x, 3);
+
+			// a finger put down while the view snaps back holds it where it is
+			Touch(TouchPhase.Began, 240);
+			Touch(TouchPhase.Moved, 260, 20);
+			Touch(TouchPhase.Moved, 379, 119);
+			Touch(TouchPhase.Ended, 379);
+			Touch(TouchPhase.Moved, 380, 20);
+			Touch(TouchPhase.Stationary, 380);
+			float held = view.position.x;
+			for (int i = 0; i < 4; i++) Touch(TouchPhase.Stationary, 380);
+			Assert.Equal(held, view.position.x, 3);
+			Touch(TouchPhase.Ended, 380);
+			Engine.Run(1f, 0.1f);
+			Assert.Equal(-16, view.position.x, 3);
 
 			Touch(TouchPhase.Began, 240);
 			Touch(TouchPhase.Ended, 240);
@@ -313,6 +328,18 @@ namespace Game.Tests
 			Assert.Equal(2, LevelManager.GetInstance().currentLevelId);
 			LevelManager.GetInstance().currentLevelId = 0;
 			ScoreData2.GetInstance().scoreMode = ScoreMode.HARDCORE;
+
+			// a grade of four columns: blocks a quarter larger, evenly spread about the middle
+			LevelManager.GetInstance().GetCurrentLevelSet().displayColumns = 4;
+			drawer = new GameObject("drawer");
+			drawer.SetActive(false);
+			drawer.AddComponent<LevelBlockDrawer>().block = ((GameObject) Resources.Load("LevelData/LevelSelectBlock")).transform;
+			drawer.SetActive(true);
+			LevelManager.GetInstance().GetCurrentLevelSet().displayColumns = 5;
+			blocks = (LevelSelectBlock[]) UnityEngine.Object.FindObjectsOfType(typeof(LevelSelectBlock));
+			Assert.Equal(new Vector3(-3.75f, 1, 2.44f), blocks[0].transform.position);
+			Assert.Equal(new Vector3(3.75f, 11, 2.44f), blocks[19].transform.position);
+			Assert.Equal(1.25f * ((GameObject) Resources.Load("LevelData/LevelSelectBlock")).transform.localScale, blocks[0].transform.localScale);
 		}
 
 		// A level's after-level buttons, as its scene holds them.

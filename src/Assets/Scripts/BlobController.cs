@@ -42,7 +42,7 @@ public partial class BlobController : MonoBehaviour {
             bool found2 = false;
             foreach (GameObject v in ballList)
             {
-                if (Vector3.Distance(i, v.transform.position) < 0.1f)//this works as long as the vertice is rotated the same as the ball is...
+                if (Vector3.Distance(transform.TransformPoint(i), v.transform.position) < 0.1f)//this works as long as the vertice is rotated the same as the ball is...
                 {//the vertice already has a ball so dont add another
                     found2 = true;//bugging 3 in one loc
                     ballList.Add(v);
@@ -69,7 +69,7 @@ public partial class BlobController : MonoBehaviour {
             // link them up 1    
             foreach (object entry in groups)//used to avoid double joints between the same 2 bodies
             {
-                if ((entry as string) == done)//if we have done it 
+                if ((entry as string) == done || (entry as string) == "" + tri2 + "_" + tri1)//if we have done it 
                 {
                     found = true;//dont bother again
                 }
@@ -83,7 +83,7 @@ public partial class BlobController : MonoBehaviour {
             done = "" + tri2 + "_" + tri3;
             foreach (object entry in groups)
             {
-                if ((entry as string) == done)
+                if ((entry as string) == done || (entry as string) == "" + tri3 + "_" + tri2)
                 {
                     found = true;
                 }
@@ -97,7 +97,7 @@ public partial class BlobController : MonoBehaviour {
             done = "" + tri3 + "_" + tri1;
             foreach (object entry in groups)
             {
-                if ((entry as string) == done)
+                if ((entry as string) == done || (entry as string) == "" + tri1 + "_" + tri3)
                 {
                     found = true;
                 }

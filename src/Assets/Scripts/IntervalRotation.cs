@@ -37,6 +37,7 @@ public class IntervalRotation : MonoBehaviour {
 			lastRot = startRot+ rotationAmount*t;
 			if(t==1.0f){
 				rotating = false;
+				lastRot = 0.0f;
 				passTime = Time.time;
 			}
 		}else{

@@ -25,7 +25,7 @@ public class Shelf : MonoBehaviour
 			GameObject blocky = ( GameObject) (GameObject.Instantiate( block));
 			blocky.transform.parent = transform;
 			
-			tempBlock = Random.Range(minPlat,drawWidth - filledSpace - minPlat - minHoleWidth);
+			tempBlock = Random.Range(minPlat,Mathf.Max(minPlat,drawWidth - filledSpace - minPlat - minHoleWidth));
 			if((filledSpace+tempBlock) > drawWidth)
 			{
 				tempBlock +=  (drawWidth - (filledSpace+tempBlock));

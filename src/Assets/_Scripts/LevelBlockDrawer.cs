@@ -15,20 +15,20 @@ public class LevelBlockDrawer : MonoBehaviour {
 		int numRows=(numLevels/numColumns);
 		
 		int currentLevel=numLevels;
-		int yOffset=1;
-		float scale=5/numColumns;
+		float yOffset=1;
+		float scale=5.0f/numColumns;
 		
 		for(int i=0;i<numRows;i++) {
-			int xOffset=(int)((0-numColumns+1)*scale);
+			float xOffset=(0-numColumns+1)*scale;
 			for (int j=0;j<numColumns;j++) {
 				Transform tempBlock=(Transform)Instantiate(block, new Vector3(xOffset, yOffset, 2.44f), Quaternion.identity);
 				tempBlock.localScale=tempBlock.localScale*scale;
 				LevelSelectBlock tempBlockObject=(LevelSelectBlock)tempBlock.GetComponent("LevelSelectBlock");
 				tempBlockObject.setLevelDetails(currentLevel, (Level)currentLevelSet.levels[currentLevel-1]);
-				xOffset=(int)(xOffset+2*scale);
+				xOffset=xOffset+2*scale;
 				currentLevel--;
 			}
-			yOffset=(int)(yOffset+2*scale);
+			yOffset=yOffset+2*scale;
 		}
 	}
 }

@@ -6,6 +6,7 @@ using UnityEngine;
 	private int layerMask;
 	public HashArray isolationBin = new HashArray();
 	public virtual void Start (){
+		if(targetTransform != null){return;}
 		layerMask = 12;
 		if(targetCamera == null){findMainCamera();}
 		targetTransform = targetCamera.transform;
@@ -87,7 +88,9 @@ using UnityEngine;
     	var go = GameObject.Find("_IsolationCamera");
     	if(!go){
             go = new GameObject("_IsolationCamera");
-    		go.AddComponent(typeof(IsolationCamera));
+    		var created = go.AddComponent(typeof(IsolationCamera)) as IsolationCamera;
+    		created.isolationCamera = go.AddComponent(typeof(Camera)) as Camera;
+    		created.Start();
     	}
     	var ic = go.GetComponent(typeof(IsolationCamera)) as IsolationCamera;
     	if(ic == null){ ic = go.AddComponent(typeof(IsolationCamera)) as IsolationCamera;}

@@ -4,6 +4,7 @@ using UnityEngine;
 	public GameObject target;
 	public int isolationLayer;
 	public int formerLayerMask;
+	public System.Collections.Hashtable formerLayers = new System.Collections.Hashtable();
 	public virtual void isolate (GameObject _target, int _isolationLayer){
 		target = _target;
 		isolationLayer = _isolationLayer;
@@ -12,6 +13,7 @@ using UnityEngine;
 		foreach(var obj in objects){
 			var rend = obj as Renderer;
 			GameObject newObj = rend.gameObject;
+			formerLayers[newObj] = newObj.layer;
 			newObj.layer = isolationLayer;
 		}
 	}
@@ -21,7 +23,7 @@ using UnityEngine;
 			foreach(Object obj in objects){
 				var rend = obj as Renderer;
 				GameObject newObj = rend.gameObject;
-				newObj.layer = formerLayerMask;
+				newObj.layer = formerLayers.ContainsKey(newObj) ? (int)formerLayers[newObj] : formerLayerMask;
 			}
 		}
 	}

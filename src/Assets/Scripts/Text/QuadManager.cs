@@ -22,8 +22,8 @@ public class UVQuad
 		this.C.y = (textureSize - rt.y) / textureSize;
 		this.D.x = rt.x / textureSize;
 		this.D.y = (textureSize - rt.y) / textureSize;
-		this.width = this.B.x - this.A.x;
-		this.height = this.C.x - this.A.x;
+		this.width = this.A.x - this.B.x;
+		this.height = this.C.y - this.A.y;
 		return;
 	}
 }

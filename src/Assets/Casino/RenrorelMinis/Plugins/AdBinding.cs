@@ -327,11 +327,12 @@ public class AdvertizingCenter : MonoBehaviour
 			}
 			else
 			{
-				UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("the texture that loaded ", (object)iconBeachImage.texture), " "), iconBeachImage.texture.width));
+				Texture2D loadedTexture = iconBeachImage.texture;
+				UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("the texture that loaded ", (object)loadedTexture), " "), loadedTexture.width));
 				UnityEngine.Object.Destroy(this.adDisplayer.mat.mainTexture);
-				if (iconBeachImage.texture.width > 50)
+				if (loadedTexture.width > 50)
 				{
-					this.adDisplayer.mat.mainTexture = iconBeachImage.texture;
+					this.adDisplayer.mat.mainTexture = loadedTexture;
 					this.adDisplayer.showMe();
 				}
 			}

@@ -146,7 +146,8 @@ public class MonsterBlocks : MonoBehaviour
 		if(cameraGO != null)
 			mainCamera = cameraGO.transform;
 		
-		mainCamStartFov = cameraGO.camera.fieldOfView;
+		if(cameraGO != null)
+			mainCamStartFov = cameraGO.camera.fieldOfView;
 		
 		blockManager = GetComponent(typeof(BlockManager)) as BlockManager;
 		
@@ -166,7 +167,7 @@ public class MonsterBlocks : MonoBehaviour
 		
 
 		//add cameras to render
-		if(sceneType != SceneType.LEVEL)
+		if(sceneType != SceneType.LEVEL && cameraGO != null)
 		{
 			ScreenSplitter.GetInstance().addCamera(cameraGO.camera);
 		}			
