@@ -305,8 +305,9 @@ namespace Game.Tests
 			ScoreData2.GetInstance().scoreMode = ScoreMode.STARS;
 			Stars(0, 2, 1);
 			Stars(0, 1, 3);
+			Transform prefab = ((GameObject) Resources.Load("LevelData/LevelSelectBlock")).transform;
 			GameObject drawer = BlocksScene(SceneType.SELECT, "LevelBlockDrawer");
-			drawer.GetComponent<LevelBlockDrawer>().block = ((GameObject) Resources.Load("LevelData/LevelSelectBlock")).transform;
+			drawer.GetComponent<LevelBlockDrawer>().block = prefab;
 			drawer.SetActive(true);
 			Ready();
 			LevelSelectBlock[] blocks = (LevelSelectBlock[]) UnityEngine.Object.FindObjectsOfType(typeof(LevelSelectBlock));
@@ -333,13 +334,13 @@ namespace Game.Tests
 			LevelManager.GetInstance().GetCurrentLevelSet().displayColumns = 4;
 			drawer = new GameObject("drawer");
 			drawer.SetActive(false);
-			drawer.AddComponent<LevelBlockDrawer>().block = ((GameObject) Resources.Load("LevelData/LevelSelectBlock")).transform;
+			drawer.AddComponent<LevelBlockDrawer>().block = prefab;
 			drawer.SetActive(true);
 			LevelManager.GetInstance().GetCurrentLevelSet().displayColumns = 5;
 			blocks = (LevelSelectBlock[]) UnityEngine.Object.FindObjectsOfType(typeof(LevelSelectBlock));
 			Assert.Equal(new Vector3(-3.75f, 1, 2.44f), blocks[0].transform.position);
 			Assert.Equal(new Vector3(3.75f, 11, 2.44f), blocks[19].transform.position);
-			Assert.Equal(1.25f * ((GameObject) Resources.Load("LevelData/LevelSelectBlock")).transform.localScale, blocks[0].transform.localScale);
+			Assert.Equal(1.25f * prefab.localScale, blocks[0].transform.localScale);
 		}
 
 		// A level's after-level buttons, as its scene holds them.
