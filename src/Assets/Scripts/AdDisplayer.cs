@@ -35,10 +35,10 @@ public class AdDisplayer : RollOverButton {
 		}
 	}
 	
-	public  virtual void tempHide (bool @bool)
+	public  virtual void tempHide (bool hide)
 	{
 		//turn for animation
-		if(@bool == true)
+		if(hide == true)
 		{
 			Vector3 angles = transform.eulerAngles;
 			angles.x = -90;

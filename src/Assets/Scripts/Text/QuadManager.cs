@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 using Boo.Lang;
 
 [Serializable]
@@ -30,9 +29,9 @@ public class UVQuad
 [Serializable]
 public class QuadManager : MonoBehaviour
 {
-	public float textureSize = (float)512;
-	public float letterWidth = (float)50;
-	public float letterHeight = (float)73;
+	public float textureSize = 512f;
+	public float letterWidth = 50f;
+	public float letterHeight = 73f;
 	public int cols = 10;
 	public int rows = 7;
 	protected bool madeRects;
@@ -56,7 +55,7 @@ public class QuadManager : MonoBehaviour
 	public virtual UVQuad getIDQuad(int i)
 	{
 		this.forceUVRects();
-		if (i >= Extensions.get_length(this.uvQuads))
+		if (i >= this.uvQuads.Length)
 		{
 			i = 0;
 		}

@@ -40,7 +40,7 @@ public class MainPersistent : MonoBehaviour
 		/*
 		invokes loadLevel (Main) after Preload scene starts. Most of the preloading of main happens here. 
 		*/
-		Invoke( "goMain", (float)0.1) ;
+		Invoke( "goMain", 0.1f) ;
 		
 		// Set up default environment
 		// When editing a level, you can find and store more environment info 

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class TextDisplay : MonoBehaviour
@@ -58,25 +56,23 @@ public class TextDisplay : MonoBehaviour
 		this.displayText = text;
 		int size = this.displayText.Length;
 		int count = 0;
-		int i = 0;
-		for (; i < size; i++)
+		for (int i = 0; i < size; i++)
 		{
-			if (RuntimeServices.op_Addition(string.Empty, this.displayText[i]) != " ")
+			if (string.Empty + this.displayText[i] != " ")
 			{
 				count++;
 			}
 		}
 		string lastLetter = "i";
-		float spacesShifted = (float)0;
+		float spacesShifted = 0f;
 		this.textModel.letters = new SpriteDefinition[count];
 		Vector3 currentPos = this.relativeLoc;
 		int currentLetter = 0;
-		int i2 = 0;
 		string letter;
-		for (; i2 < size; i2++)
+		for (int i = 0; i < size; i++)
 		{
-			letter = RuntimeServices.op_Addition(string.Empty, this.displayText[i2]);
-			if (i2 == 0)
+			letter = string.Empty + this.displayText[i];
+			if (i == 0)
 			{
 				lastLetter = letter;
 				if (letter == " ")
@@ -95,27 +91,26 @@ public class TextDisplay : MonoBehaviour
 			spacesShifted = spacesShifted - this.drawScale * this.textModel.getWidth(letter) - this.kerning;
 			currentLetter++;
 		}
-		TextChunkAlign val = this.align;
-		if (val == TextChunkAlign.LEFT)
+		if (this.align == TextChunkAlign.LEFT)
 		{
 			currentLetter = 0;
-			for (; currentLetter < Extensions.get_length(this.textModel.letters); currentLetter++)
+			for (; currentLetter < this.textModel.letters.Length; currentLetter++)
 			{
 				this.textModel.letters[currentLetter].position = this.textModel.letters[currentLetter].position - this.xVect * this.drawScale * this.textModel.getWidth(lastLetter) * 0.5f;
 			}
 		}
-		else if (val == TextChunkAlign.RIGHT)
+		else if (this.align == TextChunkAlign.RIGHT)
 		{
 			currentLetter = 0;
-			for (; currentLetter < Extensions.get_length(this.textModel.letters); currentLetter++)
+			for (; currentLetter < this.textModel.letters.Length; currentLetter++)
 			{
 				this.textModel.letters[currentLetter].position = this.textModel.letters[currentLetter].position - spacesShifted * this.xVect - this.xVect * this.drawScale * this.textModel.getWidth(lastLetter) * 0.5f;
 			}
 		}
-		else if (val == TextChunkAlign.CENTER)
+		else if (this.align == TextChunkAlign.CENTER)
 		{
 			currentLetter = 0;
-			for (; currentLetter < Extensions.get_length(this.textModel.letters); currentLetter++)
+			for (; currentLetter < this.textModel.letters.Length; currentLetter++)
 			{
 				this.textModel.letters[currentLetter].position = this.textModel.letters[currentLetter].position - spacesShifted * this.xVect / 2f - this.xVect * this.drawScale * this.textModel.getWidth(lastLetter) * 0.5f;
 			}

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityScript.Lang;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class ImageRequestDetails
@@ -127,43 +126,38 @@ public class AdvertizingCenter : MonoBehaviour
 		yield return w;
 		if (w.error != null)
 		{
-			UnityEngine.Debug.Log(RuntimeServices.op_Addition("error ", w.error));
+			UnityEngine.Debug.Log("error " + w.error);
 			this.forceDefault = true;
 		}
 		else
 		{
 			this.forceDefault = false;
-			UnityEngine.Debug.Log(RuntimeServices.op_Addition("returned text ", w.text));
+			UnityEngine.Debug.Log("returned text " + w.text);
 			XMLParser parser = new XMLParser();
 			this.addHash = parser.ParseString(w.text);
 			this.addList.Clear();
-			int i = 0;
-			Hashtable[] hash = this.addHash;
-			int ii = hash.Length;
-			for (; i < ii; i++)
+			foreach (Hashtable ad in this.addHash)
 			{
-				if (!RuntimeServices.EqualityOperator(hash[i], null))
+				if (ad != null)
 				{
-					if (RuntimeServices.EqualityOperator(hash[i]["name"], null))
+					if (ad["name"] == null)
 					{
-						if (!RuntimeServices.EqualityOperator(hash[i]["url"], null) && !RuntimeServices.EqualityOperator(hash[i]["image"], null) && !RuntimeServices.EqualityOperator(hash[i]["view"], null))
+						if (ad["url"] != null && ad["image"] != null && ad["view"] != null)
 						{
-							this.addList.Add(new ImageRequestDetails(hash[i]["url"] as string, hash[i]["image"] as string, hash[i]["view"] as string, hash[i]["imagelite"] as string));
+							this.addList.Add(new ImageRequestDetails(ad["url"] as string, ad["image"] as string, ad["view"] as string, ad["imagelite"] as string));
 						}
 					}
 					else
 					{
-						PlayerPrefs.SetString("localOrder", hash[i]["order"] as string);
-						PlayerPrefs.SetString("iAdProfile", hash[i]["name"] as string);
-						int freq = 0;
-						freq = UnityBuiltins.parseInt(hash[i]["freq"] as string);
+						PlayerPrefs.SetString("localOrder", ad["order"] as string);
+						PlayerPrefs.SetString("iAdProfile", ad["name"] as string);
+						int freq = UnityBuiltins.parseInt(ad["freq"] as string);
 						PlayerPrefs.SetInt("locFreq", freq);
-						int ifreq = 0;
-						ifreq = UnityBuiltins.parseInt(hash[i]["ifreq"] as string);
+						int ifreq = UnityBuiltins.parseInt(ad["ifreq"] as string);
 						PlayerPrefs.SetInt("iAdFreq", ifreq);
-						float interval = UnityBuiltins.parseFloat(hash[i]["interval"] as string);
+						float interval = UnityBuiltins.parseFloat(ad["interval"] as string);
 						PlayerPrefs.SetInt("iAdInterval", (int)interval);
-						UnityEngine.Debug.Log(hash[i]["name"]);
+						UnityEngine.Debug.Log(ad["name"]);
 					}
 				}
 			}
@@ -173,8 +167,7 @@ public class AdvertizingCenter : MonoBehaviour
 	{
 		UnityEngine.Debug.Log("get next");
 		string newAd = adServer;
-		string adServerReversal = adServer;
-		if (adServerReversal == "local")
+		if (adServer == "local")
 		{
 			newAd = "iAd";
 			if (ifreq <= 0)
@@ -182,7 +175,7 @@ public class AdvertizingCenter : MonoBehaviour
 				newAd = "local";
 			}
 		}
-		else if (adServerReversal == "iAd")
+		else if (adServer == "iAd")
 		{
 			newAd = "local";
 			if (freq <= 0)
@@ -291,8 +284,7 @@ public class AdvertizingCenter : MonoBehaviour
 			int leng = this.addList.length;
 			int rnd = UnityEngine.Random.Range(0, leng);
 			int ent = 0;
-			string order = orderStyle;
-			if (order == "order")
+			if (orderStyle == "order")
 			{
 				if (localOrderNumber >= leng)
 				{
@@ -302,7 +294,7 @@ public class AdvertizingCenter : MonoBehaviour
 				localOrderNumber++;
 				PlayerPrefs.SetInt("localOrderNumber", localOrderNumber);
 			}
-			else if (order == "random")
+			else if (orderStyle == "random")
 			{
 				if (rnd >= leng)
 				{
@@ -328,7 +320,7 @@ public class AdvertizingCenter : MonoBehaviour
 			else
 			{
 				Texture2D loadedTexture = iconBeachImage.texture;
-				UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("the texture that loaded ", (object)loadedTexture), " "), loadedTexture.width));
+				UnityEngine.Debug.Log("the texture that loaded " + loadedTexture + " " + loadedTexture.width);
 				UnityEngine.Object.Destroy(this.adDisplayer.mat.mainTexture);
 				if (loadedTexture.width > 50)
 				{

@@ -7,7 +7,7 @@ using Boo.Lang;
 public class AndroidAdvertizingCenter : MonoBehaviour
 {
 	private static AndroidAdvertizingCenter defaultCenter;
-	private float density = (float)1;
+	private float density = 1f;
 	private string currentSize = string.Empty;
 	private int currentWidth;
 	private AdMobAndroidManager admobAndroidManager;
@@ -47,14 +47,14 @@ public class AndroidAdvertizingCenter : MonoBehaviour
 			this.currentSize = "phone320x50";
 			this.isLoading = true;
 			this.CancelInvoke("Reset");
-			this.Invoke("Reset", (float)10);
+			this.Invoke("Reset", 10f);
 			if (this.currentWidth != UnityEngine.Screen.width)
 			{
 				if (this.isCreated)
 				{
 					AdMobAndroid.destroyBanner();
 				}
-				AdMobAndroid.createBanner(AdMobAndroidAd.phone320x50, (float)(UnityEngine.Screen.width / 2 - 160 * this.density), (float)0);
+				AdMobAndroid.createBanner(AdMobAndroidAd.phone320x50, UnityEngine.Screen.width / 2 - 160 * this.density, 0f);
 			}
 			else
 			{
@@ -79,7 +79,7 @@ public class AndroidAdvertizingCenter : MonoBehaviour
 		AdMobAndroid.hideBanner(false);
 		this.CancelInvoke("Reset");
 		this.CancelInvoke("HideAd");
-		this.Invoke("HideAd", (float)30);
+		this.Invoke("HideAd", 30f);
 		return;
 	}
 	public virtual void HideAd()

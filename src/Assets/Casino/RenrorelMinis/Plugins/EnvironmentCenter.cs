@@ -41,8 +41,7 @@ public class EnvironmentCenter : MonoBehaviour
 	}
 	public virtual void orientateDevice()
 	{
-		DeviceOrientation tmp = Input.deviceOrientation;
-		switch (tmp)
+		switch (Input.deviceOrientation)
 		{
 			case DeviceOrientation.Portrait:
 				if (Screen.orientation != ScreenOrientation.Portrait)
@@ -76,8 +75,7 @@ public class EnvironmentCenter : MonoBehaviour
 	}
 	public virtual void orientateDeviceAndroid()
 	{
-		DeviceOrientation tmp = Input.deviceOrientation;
-		switch (tmp)
+		switch (Input.deviceOrientation)
 		{
 			case DeviceOrientation.Portrait:
 				if (Screen.orientation != ScreenOrientation.Portrait)
