@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -32,18 +31,18 @@ public class DisplayAchievement : MonoBehaviour
 
 	public static DisplayAchievement GetInstance()
 	{
-		if (!(bool)instance)
+		if (!instance)
 		{
-			GameObject gameObject = GameObject.Find("DisplayAchievement");
-			if (gameObject == null)
+			GameObject popUpObject = GameObject.Find("DisplayAchievement");
+			if (popUpObject == null)
 			{
-				gameObject = (GameObject)Instantiate(Resources.Load("DisplayAchievement"));
-				gameObject.name = "DisplayAchievement";
+				popUpObject = (GameObject)Instantiate(Resources.Load("DisplayAchievement"));
+				popUpObject.name = "DisplayAchievement";
 			}
-			instance = (DisplayAchievement)gameObject.GetComponent(typeof(DisplayAchievement));
+			instance = (DisplayAchievement)popUpObject.GetComponent(typeof(DisplayAchievement));
 			if (instance == null)
 			{
-				instance = (DisplayAchievement)gameObject.AddComponent(typeof(DisplayAchievement));
+				instance = (DisplayAchievement)popUpObject.AddComponent(typeof(DisplayAchievement));
 			}
 			instance.init();
 		}
@@ -57,17 +56,9 @@ public class DisplayAchievement : MonoBehaviour
 		position.y = hideY;
 		transform.position = position;
 		Component[] componentsInChildren = this.gameObject.GetComponentsInChildren(typeof(Renderer), true);
-		int num2 = 0;
-		Component[] array = componentsInChildren;
-		int length = array.Length;
-		while (num2 < length)
+		foreach (Renderer renderer in componentsInChildren)
 		{
-			Renderer renderer = array[num2] as Renderer;
 			renderer.enabled = false;
-			checked
-			{
-				num2++;
-			}
 		}
 	}
 
@@ -81,12 +72,7 @@ public class DisplayAchievement : MonoBehaviour
 	{
 		if (myQueue.length >= 1)
 		{
-			object queued = myQueue.Get(0);
-			if (!(queued is string))
-			{
-				queued = RuntimeServices.Coerce(queued, typeof(string));
-			}
-			string str = (string)queued;
+			string str = (string)myQueue.Get(0);
 			myQueue.RemoveAt(0);
 			isOnDisplay = false;
 			showAchievement(str);
@@ -104,26 +90,13 @@ public class DisplayAchievement : MonoBehaviour
 		position.y = hideY;
 		transform.position = position;
 		Component[] componentsInChildren = this.gameObject.GetComponentsInChildren(typeof(Renderer), true);
-		int num3 = 0;
-		Component[] array = componentsInChildren;
-		int length = array.Length;
-		while (num3 < length)
+		foreach (Renderer renderer in componentsInChildren)
 		{
-			Renderer renderer = array[num3] as Renderer;
 			renderer.enabled = false;
-			checked
-			{
-				num3++;
-			}
 		}
 		if (myQueue.length >= 1)
 		{
-			object queued = myQueue.Get(0);
-			if (!(queued is string))
-			{
-				queued = RuntimeServices.Coerce(queued, typeof(string));
-			}
-			string str = (string)queued;
+			string str = (string)myQueue.Get(0);
 			myQueue.RemoveAt(0);
 			showAchievement(str);
 		}
@@ -147,48 +120,33 @@ public class DisplayAchievement : MonoBehaviour
 		transform.position = position;
 		if (displayText != null)
 		{
-			object text = str;
-			if (!(str is string))
-			{
-				text = RuntimeServices.Coerce(text, typeof(string));
-			}
-			displayText.DrawText((string)text);
+			displayText.DrawText((string)str);
 		}
 		Component[] componentsInChildren = this.gameObject.GetComponentsInChildren(typeof(Renderer), true);
-		int num3 = 0;
-		Component[] array = componentsInChildren;
-		int length = array.Length;
-		while (num3 < length)
+		foreach (Renderer renderer in componentsInChildren)
 		{
-			Renderer renderer = array[num3] as Renderer;
 			renderer.enabled = true;
-			checked
-			{
-				num3++;
-			}
 		}
 		if (particle != null)
 		{
-			GameObject gameObject = (GameObject)Instantiate(particle, new Vector3(-2f, -8f, 2f), Quaternion.identity);
-			gameObject.layer = this.gameObject.layer;
+			GameObject particleObject = (GameObject)Instantiate(particle, new Vector3(-2f, -8f, 2f), Quaternion.identity);
+			particleObject.layer = this.gameObject.layer;
 		}
-		GameObject gameObject2 = this.gameObject;
 		Hashtable hashtable = new Hashtable();
 		hashtable.Add("y", displayY);
 		hashtable.Add("time", 0.6f);
 		hashtable.Add("easetype", "easeOutBack");
-		iTween.MoveTo(gameObject2, hashtable);
+		iTween.MoveTo(this.gameObject, hashtable);
 		Invoke("hideAchievement", 6f);
 	}
 
 	public virtual void hideAchievement()
 	{
-		GameObject gameObject = this.gameObject;
 		Hashtable hashtable = new Hashtable();
 		hashtable.Add("y", hideY);
 		hashtable.Add("time", 0.6f);
 		hashtable.Add("easetype", "easeInBack");
-		iTween.MoveTo(gameObject, hashtable);
+		iTween.MoveTo(this.gameObject, hashtable);
 		Invoke("hideImmediate", 0.75f);
 	}
 
