@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public class HelpButton : RollOverButton
@@ -17,8 +16,8 @@ public class HelpButton : RollOverButton
     public override void Start()
     {
         base.Start();
-        GameObject obj = (GameObject) GameObject.Find(@"_Settings");
-        LevelSettings settings = (LevelSettings) obj.GetComponent(typeof(LevelSettings));
+        GameObject settingsObject = GameObject.Find(@"_Settings");
+        LevelSettings settings = (LevelSettings) settingsObject.GetComponent(typeof(LevelSettings));
         switch (settings.sceneType)
         {
         case SceneType.NAVIGATION:
@@ -47,11 +46,11 @@ public class HelpButton : RollOverButton
             UnityEngine.Debug.Log(@"do play button action");
             if (this.isolation == null)
             {
-                GameObject go = (GameObject) GameObject.Find(@"TutorialCameraSwitch");
+                GameObject go = GameObject.Find(@"TutorialCameraSwitch");
                 if (go == null)
                 {
-                    GameObject obj = (GameObject) Instantiate((UnityEngine.Object) UnityEngine.Resources.Load(@"gamecomponents/_GameInstructions_Asset"));
-                    go = (GameObject) GameObject.Find(@"TutorialCameraSwitch");
+                    GameObject instructionsObject = (GameObject) Instantiate(UnityEngine.Resources.Load(@"gamecomponents/_GameInstructions_Asset"));
+                    go = GameObject.Find(@"TutorialCameraSwitch");
                 }
                 this.isolation = go.GetComponent(@"ToggleIsolation") as ToggleIsolation;
             }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public class IWantItButton : RollOverButton
@@ -20,7 +19,7 @@ public class IWantItButton : RollOverButton
             UnityEngine.Debug.Log(@"do play button action");
             Application.OpenURL(@"itms-apps://ax.itunes.apple.com/WebObjects/MZStore.woa/wa/viewSoftware?id=YOUR_APP_ID&mt=8");
             this.isUsed = true;
-            this.Invoke(@"resetButton", (float)2);
+            this.Invoke(@"resetButton", 2f);
         }
     }
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public class LoaderFace : MonoBehaviour
@@ -21,14 +20,10 @@ public class LoaderFace : MonoBehaviour
     public virtual void Start()
     {
         this.availFaces = new HashArray();
-        int index = 0;
+        foreach (Renderer face in this.faces)
         {
-            Renderer[] allFaces = this.faces;
-            for (; index < allFaces.Length; index++)
-            {
-                allFaces[index].enabled = false;
-                this.availFaces.Add(allFaces[index]);
-            }
+            face.enabled = false;
+            this.availFaces.Add(face);
         }
         this.currentFace = this.availFaces.Get(0) as Renderer;
         this.currentFace.enabled = true;
@@ -44,12 +39,12 @@ public class LoaderFace : MonoBehaviour
         case 1:
             iTween.MoveFrom(this.parentGo, iTween.Hash(@"time", 0.7f, @"y", this.gameObject.transform.position.y + 0.8f, @"easetype", @"bounce"));
             iTween.PunchRotation(this.gameObject, iTween.Hash(@"x", 60, @"time", 0.6f));
-            this.Invoke(@"makeNextMove", (float) 1);
+            this.Invoke(@"makeNextMove", 1f);
             this.Invoke(@"makeNextFace", 0.3f);
             break;
         case 2:
             iTween.ShakeRotation(this.parentGo, iTween.Hash(@"y", 20, @"time", 0.5f));
-            this.Invoke(@"makeNextMove", (float) 1);
+            this.Invoke(@"makeNextMove", 1f);
             this.Invoke(@"makeNextFace", 0.3f);
             break;
         case 3:
@@ -71,7 +66,7 @@ public class LoaderFace : MonoBehaviour
         default:
             iTween.MoveFrom(this.parentGo, iTween.Hash(@"time", 0.7f, @"y", this.gameObject.transform.position.y + 0.8f, @"easetype", @"bounce"));
             iTween.RotateBy(this.gameObject, iTween.Hash(@"y", 360, @"time", 0.6f));
-            this.Invoke(@"makeNextMove", (float) 1.2);
+            this.Invoke(@"makeNextMove", 1.2f);
             break;
         }
     }
@@ -82,13 +77,9 @@ public class LoaderFace : MonoBehaviour
         Renderer nextRend = this.availFaces.Get(index) as Renderer;
         this.availFaces.RemoveAt(index);
         this.availFaces.Add(this.currentFace);
-        int value = 0;
+        foreach (Renderer face in this.faces)
         {
-            Renderer[] allFaces = this.faces;
-            for (; value < allFaces.Length; value++)
-            {
-                allFaces[value].enabled = false;
-            }
+            face.enabled = false;
         }
         this.currentFace = nextRend;
         this.currentFace.enabled = true;
@@ -97,13 +88,13 @@ public class LoaderFace : MonoBehaviour
 
     public virtual void faceTimer()
     {
-        float dem = UnityEngine.Random.Range((float) 1, (float) 3);
+        float dem = UnityEngine.Random.Range(1f, 3f);
         this.Invoke(@"makeNextFace", dem);
     }
 
     public virtual void moveTimer()
     {
-        float dem = UnityEngine.Random.Range((float) 1, (float) 1.3);
+        float dem = UnityEngine.Random.Range(1f, 1.3f);
         this.Invoke(@"makeNextMove", dem);
     }
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public class MenuButton : RollOverButton
@@ -17,22 +16,18 @@ public class MenuButton : RollOverButton
     public override void Start()
     {
         base.Start();
-        GameObject obj = (GameObject) GameObject.Find(@"_Settings");
-        if (obj == null)
+        GameObject settingsObject = GameObject.Find(@"_Settings");
+        if (settingsObject == null)
         {
-            obj = new GameObject(@"_Settings");
-            obj.AddComponent(typeof(LevelSettings));
+            settingsObject = new GameObject(@"_Settings");
+            settingsObject.AddComponent(typeof(LevelSettings));
         }
-        LevelSettings settings = (LevelSettings) obj.GetComponent(typeof(LevelSettings));
-        int index = 0;
+        LevelSettings settings = (LevelSettings) settingsObject.GetComponent(typeof(LevelSettings));
+        foreach (SceneType hideType in this.hideTypes)
         {
-            SceneType[] types = this.hideTypes;
-            for (; index < types.Length; index++)
+            if (settings.sceneType == hideType)
             {
-                if (settings.sceneType == types[index])
-                {
-                    this.hideButton();
-                }
+                this.hideButton();
             }
         }
     }
@@ -50,14 +45,14 @@ public class MenuButton : RollOverButton
     public virtual void goMenuChoice()
     {
         string level = string.Empty;
-        string str = Application.loadedLevelName;
-        if (str == @"LevelSetNavigation")
+        string currentLevel = Application.loadedLevelName;
+        if (currentLevel == @"LevelSetNavigation")
         {
             level = @"FirstScreenMainGame";
         }
         else
         {
-            if (str == @"LevelSelector")
+            if (currentLevel == @"LevelSelector")
             {
                 level = @"LevelSetNavigation";
             }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public class MoreGamesButton : RollOverButton
@@ -25,8 +24,7 @@ public class MoreGamesButton : RollOverButton
         {
             base.doAction();
             UnityEngine.Debug.Log(@"do play button action");
-            string str = this.target;
-            switch (str)
+            switch (this.target)
             {
             case @"view":
                 Application.OpenURL(this.linkString);
@@ -36,7 +34,7 @@ public class MoreGamesButton : RollOverButton
                 break;
             }
             this.isUsed = true;
-            this.Invoke(@"resetButton", (float)2);
+            this.Invoke(@"resetButton", 2f);
         }
     }
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public class MoreInfoButton : RollOverButton
@@ -25,7 +24,7 @@ public class MoreInfoButton : RollOverButton
             base.doAction();
             UnityEngine.Debug.Log(@"do play button action");
             this.isUsed = true;
-            this.Invoke(@"resetButton", (float)2);
+            this.Invoke(@"resetButton", 2f);
         }
     }
 

@@ -1,8 +1,6 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public class NavBlockManager : MonoBehaviour
@@ -22,10 +20,10 @@ public class NavBlockManager : MonoBehaviour
         int index = 0;
         while (index < 6)
         {
-            GameObject block = (GameObject) Instantiate((UnityEngine.Object) levelSetBlock, new Vector3(0, 0, 0), Quaternion.identity);
-            DontDestroyOnLoad((UnityEngine.Object) block);
+            GameObject block = (GameObject) Instantiate(levelSetBlock, new Vector3(0, 0, 0), Quaternion.identity);
+            DontDestroyOnLoad(block);
             this.blocks.Add(block);
-            index = checked (index + 1);
+            index = index + 1;
         }
     }
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public class NextButton : RollOverButton
@@ -29,8 +28,8 @@ public class NextButton : RollOverButton
         string currentLevel = null;
         if (LevelManager.GetInstance().IsEndOfSet())
         {
-            int id = checked (LevelManager.GetInstance().currentSetId + 2);
-            if (!object.ReferenceEquals(LevelManager.GetInstance().GetNextSet(), null) && LevelManager.GetInstance().GetNextSet().isPlayable)
+            int id = LevelManager.GetInstance().currentSetId + 2;
+            if (LevelManager.GetInstance().GetNextSet() != null && LevelManager.GetInstance().GetNextSet().isPlayable)
             {
                 LevelManager.GetInstance().IncrementSet();
             }

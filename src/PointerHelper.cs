@@ -11,12 +11,12 @@ public class PointerHelper : MonoBehaviour {
 	
 	public virtual void Start () {
 		
-		GameObject gameObject = GameObject.Find("_LevelShooter");
-		if( gameObject == null ){
-			gameObject = new GameObject("_LevelShooter");
-			peaShooter = gameObject.AddComponent("PeaShooter") as PeaShooter;
+		GameObject shooterObject = GameObject.Find("_LevelShooter");
+		if( shooterObject == null ){
+			shooterObject = new GameObject("_LevelShooter");
+			peaShooter = shooterObject.AddComponent("PeaShooter") as PeaShooter;
 		}else{
-			peaShooter = gameObject.GetComponent(typeof(PeaShooter)) as PeaShooter;
+			peaShooter = shooterObject.GetComponent(typeof(PeaShooter)) as PeaShooter;
 		}
 		
 		peaShooter.disableShooter();
@@ -26,8 +26,7 @@ public class PointerHelper : MonoBehaviour {
 	}
 	
 	public virtual void pingPong(){
-		GameObject gameObject = this.gameObject;
-		iTween.MoveTo(gameObject, iTween.Hash("x", 3.0f, "time", 1.3f, "delay", 0.85f, "oncomplete", "allowShots", "easetype", "easeInQuad"));
+		iTween.MoveTo(this.gameObject, iTween.Hash("x", 3.0f, "time", 1.3f, "delay", 0.85f, "oncomplete", "allowShots", "easetype", "easeInQuad"));
 	}
 	
 	public virtual void allowShots(){

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public class RestartButton : RollOverButton
@@ -15,7 +14,7 @@ public class RestartButton : RollOverButton
     public override void Start()
     {
         base.Start();
-        GameObject obj = (GameObject) GameObject.Find(@"_Settings");
+        GameObject obj = GameObject.Find(@"_Settings");
         LevelSettings settings = (LevelSettings) obj.GetComponent(typeof(LevelSettings));
         switch (settings.sceneType)
         {

@@ -9,8 +9,8 @@ public class TapHelper : MonoBehaviour {
 	public int lastTotal;
 	// Use this for initialization
 	public virtual void Start () {
-		GameObject gameObject = GameObject.Find("_LevelShooter");
-		peaShooter = gameObject.GetComponent(typeof(PeaShooter)) as PeaShooter;
+		GameObject shooterObject = GameObject.Find("_LevelShooter");
+		peaShooter = shooterObject.GetComponent(typeof(PeaShooter)) as PeaShooter;
 		lastHide = Time.time;
 		isHidden = true;
 		renderer.enabled = false;

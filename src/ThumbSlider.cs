@@ -47,8 +47,8 @@ public class ThumbSlider : InteractiveGameObject{
 	public virtual void init() {
 		if( !isStarted ){
 			screenFactor = screenDragWidth/Screen.width;
-			GameObject gameObject = GameObject.Find("_Settings");
-			levelSettings = (LevelSettings)gameObject.GetComponent(typeof(LevelSettings));
+			GameObject settingsObject = GameObject.Find("_Settings");
+			levelSettings = (LevelSettings)settingsObject.GetComponent(typeof(LevelSettings));
 			
 			if( !levelSettings.forceSpinStyle ){
 				switch( levelSettings.sceneType ){
@@ -200,9 +200,7 @@ public class ThumbSlider : InteractiveGameObject{
 	
 	public virtual void forceXRotate(float deg){
 		
-		float degreeChange = 0;
-		
-		degreeChange = deg;
+		float degreeChange = deg;
 		
 		viewRotation = degreeChange;
 		

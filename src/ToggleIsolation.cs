@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public class ToggleIsolation : RollOverButton
@@ -18,7 +17,7 @@ public class ToggleIsolation : RollOverButton
     public ToggleIsolation():
         base()
     {
-        this.hideTime = (float)1;
+        this.hideTime = 1f;
         this.sequence = 1;
     }
 
@@ -26,12 +25,12 @@ public class ToggleIsolation : RollOverButton
     {
         if (this.blockManager == null)
         {
-            GameObject sib = (GameObject) GameObject.Find(@"_GameEngine");
+            GameObject sib = GameObject.Find(@"_GameEngine");
             this.blockManager = (BlockManager) sib.GetComponent(typeof(BlockManager));
         }
         if (this.peaShooter == null)
         {
-            GameObject shooterObject = (GameObject) GameObject.Find(@"_LevelShooter");
+            GameObject shooterObject = GameObject.Find(@"_LevelShooter");
             this.peaShooter = (PeaShooter) shooterObject.GetComponent(typeof(PeaShooter));
         }
         base.Start();
@@ -67,7 +66,7 @@ public class ToggleIsolation : RollOverButton
             this.blockManager.isolateMonsters();
             this.hideButton();
             this.Invoke(@"showButton", this.hideTime);
-            this.sequence = checked (this.sequence + 1);
+            this.sequence = this.sequence + 1;
             break;
         case 3:
             IsolationCamera.ResetIsolation();

@@ -13,7 +13,7 @@ public class CursorDisplay : MonoBehaviour
 
 	public virtual void  Start ()
 	{
-		DontDestroyOnLoad((UnityEngine.Object)this);
+		DontDestroyOnLoad(this);
 		showArrow();
 	}
 

@@ -20,12 +20,11 @@ public class GoSceneButton : RollOverButton
 
 	public virtual void  GoScene ()
 	{
-		string sceneStr = destinationScene;
 		GameObject hopper = GameObject.Find("SceneHopper");
 		if (hopper != null)
-			hopper.SendMessage("QueueNextScene", (string) sceneStr);
+			hopper.SendMessage("QueueNextScene", destinationScene);
 		else
-			Application.LoadLevel((string) destinationScene);
+			Application.LoadLevel(destinationScene);
 	}
 
 	public override void  Main ()
