@@ -80,7 +80,7 @@ public class BlockManager : UnityEngine.MonoBehaviour {
         
         
         UnityEngine.GameObject setting = UnityEngine.GameObject.Find("_Settings");
-        LevelSettings s = (object) ((LevelSettings)setting.GetComponent(typeof(LevelSettings))) as LevelSettings;
+        LevelSettings s = (LevelSettings)setting.GetComponent(typeof(LevelSettings));
 
         forceCheckSleepMovement= s.forceCheckMovementForComplete;
         
@@ -135,11 +135,10 @@ public class BlockManager : UnityEngine.MonoBehaviour {
             if(starText != null)
             {
                 UnityEngine.GameObject setting = UnityEngine.GameObject.Find("_Settings");
-                LevelSettings s = (object) ((LevelSettings)setting.GetComponent(typeof(LevelSettings))) as LevelSettings;
+                LevelSettings s = (LevelSettings)setting.GetComponent(typeof(LevelSettings));
                 string levelName = "World"+s.levelWorld+"_level";
 
-                SceneType sceneType = s.sceneType;
-                switch (sceneType) {
+                switch (s.sceneType) {
                     case SceneType.NAVIGATION:
                         break;
 
@@ -157,8 +156,7 @@ public class BlockManager : UnityEngine.MonoBehaviour {
     public virtual void collectBlock(BlockBase block) {
         blocks.Add(block);
         
-        BLOCK blockType = block.blockType;
-        switch (blockType) {
+        switch (block.blockType) {
             case BLOCK.MONSTER:
                 targetMonsters++;
                 monsters.Add(block);
@@ -342,9 +340,9 @@ public class BlockManager : UnityEngine.MonoBehaviour {
                 }
             
                 CancelInvoke("wipeLoseTextDisplay");
-                loseTextDisplay.transform.position =new UnityEngine.Vector3(loseTextDisplay.transform.position.x, (float) 14, loseTextDisplay.transform.position.z);
+                loseTextDisplay.transform.position =new UnityEngine.Vector3(loseTextDisplay.transform.position.x, 14f, loseTextDisplay.transform.position.z);
                 iTween.MoveTo(loseTextDisplay, new Boo.Lang.Hash{
-                    {"time", (float) 0.8f},
+                    {"time", 0.8f},
                     {"y", 8},
                     {"easeType", "bounce"}});        
 
@@ -357,7 +355,7 @@ public class BlockManager : UnityEngine.MonoBehaviour {
 
     public virtual void wipeLoseTextDisplay() {
         iTween.MoveTo(loseTextDisplay, new Boo.Lang.Hash{
-            {"time", (float) 0.8f},
+            {"time", 0.8f},
             {"y", 14},
             {"easeType", "easeInBack"}});
     }
@@ -583,9 +581,8 @@ public class BlockManager : UnityEngine.MonoBehaviour {
     
     public virtual void createExplosion(float radius, UnityEngine.Vector3 position) {
         int total = blocks.length;
-        int i = 0;
         
-        for(i = 0; i<total;i++){
+        for(int i = 0; i<total;i++){
             BlockBase tBlock= ((BlockBase)blocks.Get(i));        
             if(!tBlock.isDead()){
                 tBlock.newExplosion(radius, position);                    

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class NavigationController : MonoBehaviour
@@ -36,7 +35,7 @@ public class NavigationController : MonoBehaviour
 
     public virtual void OnUnlockZone()
     {
-        Debug.Log(RuntimeServices.op_Addition("force set current View ", currentZone));
+        Debug.Log("force set current View " + currentZone);
     }
 
     public virtual void setUpNavigationBlocks()
@@ -49,9 +48,7 @@ public class NavigationController : MonoBehaviour
         totalZones = levelManager.sets.length;
         for (int zone = 0; zone < totalZones; zone++)
         {
-            object setObject = levelManager.sets[zone];
-            if (!(setObject is LevelSet)) setObject = RuntimeServices.Coerce(setObject, typeof(LevelSet));
-            LevelSet thisLevelSet = (LevelSet) setObject;
+            LevelSet thisLevelSet = (LevelSet) levelManager.sets[zone];
             GameObject newThumbnail = (GameObject) Instantiate(levelSetBlock, new Vector3(((0 - zone) * 16), 0, 0), Quaternion.identity);
             // set the description of this zone
             ZoneDescription desclayer = (ZoneDescription) newThumbnail.GetComponentInChildren(typeof(ZoneDescription));
@@ -112,9 +109,7 @@ public class NavigationController : MonoBehaviour
         int len = navBlocks.length;
         for (int i = 0; i < len; i++)
         {
-            object blockObject = navBlocks[i];
-            if (!(blockObject is NavigationBlock)) blockObject = RuntimeServices.Coerce(blockObject, typeof(NavigationBlock));
-            NavigationBlock navblock = (NavigationBlock) blockObject;
+            NavigationBlock navblock = (NavigationBlock) navBlocks[i];
             if (zone == navblock.targetDestination) {
                 navblock.enable();
             } else

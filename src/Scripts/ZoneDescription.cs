@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class ZoneDescription : MonoBehaviour
@@ -39,8 +38,8 @@ public class ZoneDescription : MonoBehaviour
 		this.starsToUnlock = starsToUnlock;
 		this.tokensCost = tokensCost;
 
-		display1.DrawText(RuntimeServices.op_Addition("grade ", zone + 1));
-		if(tokensCost > 0) tokenText.DrawText(RuntimeServices.op_Addition(tokensCost , "a"));
+		display1.DrawText("grade " + (zone + 1));
+		if(tokensCost > 0) tokenText.DrawText(tokensCost + "a");
 		if(ScoreData2.GetInstance().scoreMode == ScoreMode.HARDCORE) tokenText.DrawText(String.Empty);
 		unlockButton.zoneId = zone;
 		unlockButton.zonePrice = tokensCost;
@@ -66,7 +65,7 @@ public class ZoneDescription : MonoBehaviour
 		if (isPlayable) {
 			int allStarsAchieved = ScoreData2.GetInstance().getAllStarsAchieved();
 			bool isAllLevelsUnlocked = ScoreData2.GetInstance().areAllLevelsUnlocked();
-			Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("ScoreData2.GetInstance().isZoneUnlocked(" , zone) , "):") , ScoreData2.GetInstance().isZoneUnlocked(zone)));
+			Debug.Log("ScoreData2.GetInstance().isZoneUnlocked(" + zone + "):" + ScoreData2.GetInstance().isZoneUnlocked(zone));
 			
 			if (allStarsAchieved < starsToUnlock && !isAllLevelsUnlocked && !ScoreData2.GetInstance().isZoneUnlocked(zone)) {
 				setLocked(animate);
@@ -92,7 +91,7 @@ public class ZoneDescription : MonoBehaviour
 		display2.DrawText(String.Empty);
 		display3.DrawText(String.Empty);
 		display4.DrawText(String.Empty);
-		displayLocked1.DrawText(RuntimeServices.op_Addition(RuntimeServices.op_Addition("grade ", zone + 1), " locked"));
+		displayLocked1.DrawText("grade " + (zone + 1) + " locked");
 		@lock.showMe();
 		if(tokensCost > 0) if(CurrencyManager.GetInstance().GetAmount() >= tokensCost) { //have enough tokens to unlock?
 			unlockButton.showButton();
@@ -105,15 +104,15 @@ public class ZoneDescription : MonoBehaviour
 			getMoreCoinsButton.hideButton();
 		}
 		if(ScoreData2.GetInstance().scoreMode == ScoreMode.STARS){
-			lockText.DrawText(RuntimeServices.op_Addition(starsToUnlock, ">"));
-			if(tokensCost > 0) displayLocked2.DrawText(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("earn " , starsToUnlock) , " > or use ") , tokensCost) , " ?"));
-			else displayLocked2.DrawText(RuntimeServices.op_Addition(RuntimeServices.op_Addition("To unlock earn " , starsToUnlock) , " >"));
+			lockText.DrawText(starsToUnlock + ">");
+			if(tokensCost > 0) displayLocked2.DrawText("earn " + starsToUnlock + " > or use " + tokensCost + " ?");
+			else displayLocked2.DrawText("To unlock earn " + starsToUnlock + " >");
 				
 		} else if (ScoreData2.GetInstance().scoreMode == ScoreMode.HARDCORE) {
 			lockText.DrawText(String.Empty);
 			getMoreCoinsButton.hideButton();
 			unlockButton.hideButton();
-			displayLocked2.DrawText(RuntimeServices.op_Addition(RuntimeServices.op_Addition("complete grade " , zone) , " to unlock"));
+			displayLocked2.DrawText("complete grade " + zone + " to unlock");
 		}
 	}
 
@@ -131,15 +130,15 @@ public class ZoneDescription : MonoBehaviour
 			iTween.RotateTo(lockObject,  rotateArgs);
 		}
 
-		int fourthStars = (int) zoneStarsTotal/5;
-		int halfStars = (int) (zoneStarsTotal/5*2);
-		int fiftyStars = (int) (zoneStarsTotal/2);
-		int sixtyStars = (int) (zoneStarsTotal/4)*3;
-		int allStars = (int) zoneStarsTotal;
+		int fourthStars = zoneStarsTotal/5;
+		int halfStars = zoneStarsTotal/5*2;
+		int fiftyStars = zoneStarsTotal/2;
+		int sixtyStars = (zoneStarsTotal/4)*3;
+		int allStars = zoneStarsTotal;
 		displayLocked1.DrawText(String.Empty);
 		displayLocked2.DrawText(String.Empty);
-		if(ScoreData2.GetInstance().scoreMode == ScoreMode.STARS) display2.DrawText(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(">", zoneStarsAchieved) , "/") , zoneStarsTotal));
-		else display2.DrawText(RuntimeServices.op_Addition(RuntimeServices.op_Addition(ScoreData2.GetInstance().getZoneLevelsAchieved(zone), "/") , ScoreData2.GetInstance().getZoneLevelsTotal(zone)));
+		if(ScoreData2.GetInstance().scoreMode == ScoreMode.STARS) display2.DrawText(">" + zoneStarsAchieved + "/" + zoneStarsTotal);
+		else display2.DrawText(ScoreData2.GetInstance().getZoneLevelsAchieved(zone) + "/" + ScoreData2.GetInstance().getZoneLevelsTotal(zone));
 		if (zoneStarsAchieved > fourthStars) zoneStatus = "Could try harder";
 		if (zoneStarsAchieved > halfStars) zoneStatus = "A Brave Effort";
 		if (zoneStarsAchieved > fiftyStars) zoneStatus = "Good Pupil";

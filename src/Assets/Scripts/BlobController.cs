@@ -33,23 +33,23 @@ public partial class BlobController : MonoBehaviour {
         vertices = mesh.vertices;
         Quaternion quat = Quaternion.AngleAxis(90, new Vector3(1,0.0f,0.0f));//rotation
         var count = 0;//for checing
-        var count2 = 0;
+        var vertexSlot = 0;
         for (var index = 0; index < vertices.Length; index++)//this section add a ball in the centre of each vertice ignoring for now duplicates
         {
             Vector3 i = quat * vertices[index];//rotate vertice by 90 degrees here, each vert must be rotated first or the verticies wont match the ball pos.
-            vertices[count2] = i;
-            count2++;
-            bool found2 = false;
+            vertices[vertexSlot] = i;
+            vertexSlot++;
+            bool hasBall = false;
             foreach (GameObject v in ballList)
             {
                 if (Vector3.Distance(transform.TransformPoint(i), v.transform.position) < 0.1f)//this works as long as the vertice is rotated the same as the ball is...
                 {//the vertice already has a ball so dont add another
-                    found2 = true;//bugging 3 in one loc
+                    hasBall = true;//bugging 3 in one loc
                     ballList.Add(v);
                     break;
                 }
             }
-            if (!found2)
+            if (!hasBall)
             {
                 //there is nothingin this location so add the ball.
                 count++;
@@ -60,11 +60,11 @@ public partial class BlobController : MonoBehaviour {
         }
         mesh.vertices = vertices;//this is used but triangles is used to create links
 
-        for (var i2 = 0; i2 < trabob.Length; i2 += 3)
+        for (var triStart = 0; triStart < trabob.Length; triStart += 3)
         {
-            var tri1 = trabob[i2];//first tri
-            var tri2 = trabob[i2 + 1];
-            var tri3 = trabob[i2 + 2];
+            var tri1 = trabob[triStart];//first tri
+            var tri2 = trabob[triStart + 1];
+            var tri3 = trabob[triStart + 2];
             done = "" + tri1 + "_" + tri2;// set up check
             // link them up 1    
             foreach (object entry in groups)//used to avoid double joints between the same 2 bodies

@@ -11,8 +11,8 @@ public class MeshManager : UnityEngine.MonoBehaviour
 	
 	public virtual void Start()
 	{
-		UnityEngine.GameObject gameObject = new UnityEngine.GameObject("MeshGenerator");
-		meshGenerator = (MeshGenerator)gameObject.AddComponent("MeshGenerator");
+		UnityEngine.GameObject generatorObject = new UnityEngine.GameObject("MeshGenerator");
+		meshGenerator = (MeshGenerator)generatorObject.AddComponent("MeshGenerator");
 		meshGenerator.start();
 	}
 	

@@ -68,7 +68,7 @@ public class BlockBase : MonoBehaviour {
         if (collision.relativeVelocity.magnitude > 2) {
             // Randomize Sound initialization
             var randomVal = Random.Range(0, hitSoundGroup.Length);
-            var mySource = hitSoundGroup[randomVal] as AudioSource;
+            var mySource = hitSoundGroup[randomVal];
             var myVol = 1 - ((16.0f - collision.relativeVelocity.magnitude) / 16);
             if (myVol > 1) myVol = 1;
             if (SoundControlButton.soundEnabled) {

@@ -53,10 +53,10 @@ public class NavigationBlock : MonoBehaviour {
 				rigidbody.isKinematic = true;
 			} 
 			else {
-				var rigidbodies2 = this.GetComponentsInChildren(typeof(Rigidbody));
-				for (var i=0; i<rigidbodies2.Length; i++){
-					var rigidbody2 = rigidbodies2[i] as Rigidbody;
-					rigidbody2.isKinematic = true;
+				var rigidbodies = this.GetComponentsInChildren(typeof(Rigidbody));
+				for (var i=0; i<rigidbodies.Length; i++){
+					var childBody = rigidbodies[i] as Rigidbody;
+					childBody.isKinematic = true;
 				}
 			}
         }

@@ -144,22 +144,21 @@ public class InGameBookController : GameScoreBoard {
 		nextStage.DrawText(nextSet);
 	}
 	public override void setScoreString(string str){
-		var scoreStr = str;
-		if(scoreStr == "><<"){
+		if(str == "><<"){
 			successText = successText1;
 			successType = 1;
 		}
-		else if(scoreStr == ">><"){
+		else if(str == ">><"){
 			successText = successText2;
 			successType = 2;
 		}
-		else if(scoreStr == ">>>"){
+		else if(str == ">>>"){
 			successText = successText3;
 			successType = 3;
 			AchievementHandler.GetInstance().reportAchievement(GCACHIEVEMENTS.COMPLETE_IN_THREE);
 
 		}
-		else if(scoreStr == ">"){
+		else if(str == ">"){
 			successText = "   complete >";
 			successType = 3;
 			str = string.Empty;

@@ -259,30 +259,30 @@ public class MonsterBlocks : MonoBehaviour
 	public virtual void StartPostLoad()
 	{
 		
-		GameObject inferfaceCameraGO = GameObject.Find("InterfaceCamera");
+		GameObject interfaceCameraGO = GameObject.Find("InterfaceCamera");
 		
-		if(inferfaceCameraGO == null)
+		if(interfaceCameraGO == null)
 		{
 			
-			inferfaceCameraGO = new GameObject("InterfaceCamera");
+			interfaceCameraGO = new GameObject("InterfaceCamera");
 			
-			interfaceRayCastmanager = inferfaceCameraGO.AddComponent("RayCastManager") as RayCastManager;
+			interfaceRayCastmanager = interfaceCameraGO.AddComponent("RayCastManager") as RayCastManager;
 			
 		}else{
 			
-			interfaceRayCastmanager = inferfaceCameraGO.GetComponent(typeof(RayCastManager)) as RayCastManager;
+			interfaceRayCastmanager = interfaceCameraGO.GetComponent(typeof(RayCastManager)) as RayCastManager;
 
 			
 		}
 		
 		interfaceRayCastmanager.layerMask = 5120;
-		ScreenSplitter.GetInstance().addCamera(inferfaceCameraGO.camera);
+		ScreenSplitter.GetInstance().addCamera(interfaceCameraGO.camera);
 		
-		GameObject inferfaceCameraGO2 = GameObject.Find("inbetweenCamera");
+		GameObject inbetweenCameraGO = GameObject.Find("inbetweenCamera");
 		
-		if(inferfaceCameraGO2)
+		if(inbetweenCameraGO)
 		{
-			ScreenSplitter.GetInstance().addCamera(inferfaceCameraGO2.camera);
+			ScreenSplitter.GetInstance().addCamera(inbetweenCameraGO.camera);
 		}
 		
 		GameObject levelSkyTube = GameObject.Find("_GameSkyTube");
