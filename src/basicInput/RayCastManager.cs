@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable]
@@ -12,8 +11,8 @@ public class RayCastManager : MonoBehaviour
 	public GameObject dragObject;
 	private ProxyTouch currentTouch;
 	public int layerMask;
-	public Vector3 hitPosition = new Vector3 ( (float) 0 , (float)0 , (float)0 );
-	public Vector3 hitNormal = new Vector3 ( (float) 0 , (float)1 , (float)0 );
+	public Vector3 hitPosition = new Vector3 ( 0f , 0f , 0f );
+	public Vector3 hitNormal = new Vector3 ( 0f , 1f , 0f );
 	public bool useScreenSwipes = true;
 	public GameObject swipeController;
 	public string debugTouchStr = ("Touches: ") ;
@@ -199,7 +198,7 @@ public class RayCastManager : MonoBehaviour
 		ProxyTouch[] convertedTouches =  new ProxyTouch[touchCount];
 		for (count = 0; count < touchCount; count ++)
 		{
-			convertedTouches[count] = (ProxyTouch) RuntimeServices.Coerce(removedTouches.Get(count), typeof(ProxyTouch));
+			convertedTouches[count] = (ProxyTouch) removedTouches.Get(count);
 		}
 		//reset the removed touches cache
 		removedTouches.Clear();
@@ -243,7 +242,7 @@ public class RayCastManager : MonoBehaviour
 	{
 		Ray ray =  this.camera.ScreenPointToRay ( (Vector3) evt.position );
 		RaycastHit hit = new RaycastHit();
-		Collider coll = (Collider) io.coll;
+		Collider coll = io.coll;
 		if (coll.Raycast(ray, out hit, Mathf.Infinity))
 		{
 			return true;

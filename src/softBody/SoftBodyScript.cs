@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable]
@@ -25,7 +24,7 @@ public class SoftBodyScript : MonoBehaviour
 		ballObject = new GameObject("ballObject");
 		ballObject.AddComponent(typeof(SphereCollider));
 		SphereCollider c =  ((SphereCollider)ballObject.GetComponent(typeof(SphereCollider)));
-		c.radius = (float).02f;
+		c.radius = .02f;
 		ballObject.AddComponent(typeof(Rigidbody));
 		ballList = new UnityScript.Lang.Array();
 		forceBallSize();
@@ -40,16 +39,13 @@ public class SoftBodyScript : MonoBehaviour
 		foreach(Vector3 vert in verts)
 		{
 			bool used = false;
-			IEnumerator d = UnityRuntimeServices.GetEnumerator(ballList);
-			while (d.MoveNext())
+			foreach (object o in ballList)
 			{
-				object o = RuntimeServices.Coerce(d.Current, typeof(GameObject));
 				GameObject go = (GameObject) o;
-				if (Vector3.Distance(transform.TransformPoint(vert), go.transform.position) < (float) .1f)
+				if (Vector3.Distance(transform.TransformPoint(vert), go.transform.position) < .1f)
 				{
 					used = true;
 					ballList.Add(go);
-					UnityRuntimeServices.Update(d, go);
 					break;
 				}
 			}
@@ -68,12 +64,10 @@ public class SoftBodyScript : MonoBehaviour
 			int node3 = tris[x+1];
 			int node4 = tris[x+2];
 			
-			done = (string ) (String.Empty) +  node2 + "_"  + node3;
-			IEnumerator d =  UnityRuntimeServices.GetEnumerator(groups);
-			while (d.MoveNext())
+			done = node2 + "_"  + node3;
+			foreach (object o in groups)
 			{	
-				object o =  d.Current;
-				if (RuntimeServices.EqualityOperator(o, done) || RuntimeServices.EqualityOperator(o, (String.Empty) + node3 + "_" + node2)) found=true ;
+				if (object.Equals(o, done) || object.Equals(o, node3 + "_" + node2)) found=true ;
 			}
 			if (!found)
 			{
@@ -81,12 +75,10 @@ public class SoftBodyScript : MonoBehaviour
 				groups.Add(done);
 			}
 			found = false;
-			done = (string ) (String.Empty) +  node3 + "_"  + node4;
-			 d =  UnityRuntimeServices.GetEnumerator(groups);
-			while(d.MoveNext())
+			done = node3 + "_"  + node4;
+			foreach (object o in groups)
 			{	
-				object o =  d.Current;
-				if (RuntimeServices.EqualityOperator(o, done) || RuntimeServices.EqualityOperator(o, (String.Empty) + node4 + "_" + node3)) found=true ;
+				if (object.Equals(o, done) || object.Equals(o, node4 + "_" + node3)) found=true ;
 			}
 			if (!found)
 			{
@@ -94,12 +86,10 @@ public class SoftBodyScript : MonoBehaviour
 				groups.Add(done);
 			}
 			found = false;
-			done = (string ) (String.Empty) +  node4 + "_"  + node2;
-			d =  UnityRuntimeServices.GetEnumerator(groups);
-			while(d.MoveNext())
+			done = node4 + "_"  + node2;
+			foreach (object o in groups)
 			{	
-				object o =  d.Current;
-				if (RuntimeServices.EqualityOperator(o, done) || RuntimeServices.EqualityOperator(o, (String.Empty) + node2 + "_" + node4)) found=true ;
+				if (object.Equals(o, done) || object.Equals(o, node2 + "_" + node4)) found=true ;
 			}
 			if (!found)
 			{
@@ -132,14 +122,14 @@ public class SoftBodyScript : MonoBehaviour
 		Mesh mesh = filter.mesh;
 		Vector3[] vertices = mesh.vertices;
 		GameObject go = (GameObject)ballList[1];
-		Vector3 zero = (Vector3) go.rigidbody.position;
+		Vector3 zero = go.rigidbody.position;
 		this.transform.position = zero;
 		for (int i = 0; i < vertices.Length; i++)
 		{
 			if (ballList.length > i)
 			{
 				 go = (GameObject) ballList[i];
-				Vector3 tmp = - zero + ((Vector3) go.rigidbody.position);
+				Vector3 tmp = - zero + go.rigidbody.position;
 				vertices[i]  = tmp ;
 			}
 		}
@@ -150,19 +140,19 @@ public class SoftBodyScript : MonoBehaviour
 
 	public virtual void  forceBallSize ()
 	{
-		filter = ((MeshFilter) (((Component)this).GetComponent(typeof(MeshFilter))));
+		filter = ((MeshFilter) this.GetComponent(typeof(MeshFilter)));
 		Mesh mesh = filter.mesh;
 		Vector3[] vertices = mesh.vertices;
 		for (int i = 0; i < vertices.Length; i++)
 		{
-			vertices[i]  = (Vector3) (Vector3) (vertices[i] * meshScale);
+			vertices[i]  = vertices[i] * meshScale;
 		}
 		mesh.vertices = vertices;
 	}
 
 	public virtual void  mergeVertices ()
 	{
-		filter = ((MeshFilter) (((Component)this).GetComponent(typeof(MeshFilter))));
+		filter = ((MeshFilter) this.GetComponent(typeof(MeshFilter)));
 		Mesh mesh = filter.mesh;
 		Vector3[] verts = mesh.vertices;
 		UnityScript.Lang.Array possibleVertex = new UnityScript.Lang.Array();
@@ -176,7 +166,7 @@ public class SoftBodyScript : MonoBehaviour
 				bool condition = false;
 				if (i != j)
 				{
-					if (Vector3.Distance(verts[i], verts[j]) < (float).1f)
+					if (Vector3.Distance(verts[i], verts[j]) < .1f)
 						condition = true;
 				}
 				if (condition)
@@ -193,10 +183,10 @@ public class SoftBodyScript : MonoBehaviour
 		int[] tris = mesh.triangles;
 		for (int ii = 0; ii < tris.Length; ii++)
 		{
-			for (int j = 0; j < (int) possibleVertex.length; j++)
+			for (int j = 0; j < possibleVertex.length; j++)
 			{
-				if (RuntimeServices.EqualityOperator(tris[ii], possibleVertex[j]))
-					tris[ii] = (int) RuntimeServices.Coerce(matchingVertex[j], typeof(int));
+				if (object.Equals(tris[ii], possibleVertex[j]))
+					tris[ii] = (int) matchingVertex[j];
 			}
 		}
 		mesh.triangles = tris;

@@ -8,8 +8,8 @@ public class TweenController : MonoBehaviour
 {
 	private Vector3 startLoc;
 	private Transform message;
-	public  Vector3 displaceIn = new Vector3 ( (float) -20 , (float)0 , (float)0 );
-	public  Vector3 displaceOut = new Vector3 ( (float) 20 , (float)0 , (float)0 );
+	public  Vector3 displaceIn = new Vector3 ( -20f , 0f , 0f );
+	public  Vector3 displaceOut = new Vector3 ( 20f , 0f , 0f );
 	public float exitTime = 0.6f;
 	public float enterTime = 0.6f;
 	public bool autoDestruct;
@@ -30,12 +30,12 @@ public class TweenController : MonoBehaviour
 			Transform childRenderers =  c as Transform;
 			childRenderers.gameObject.active = false;	
 		}
-		message.position = (Vector3)( startLoc + displaceIn );
+		message.position = startLoc + displaceIn;
 	}
 
 	public virtual void  TweenInOut ( )
 	{
-		TweenInOut ( (float) 0F );
+		TweenInOut ( 0F );
 	}
 
 	public virtual void  TweenInOut ( float delay  )
@@ -47,10 +47,10 @@ public class TweenController : MonoBehaviour
 			Transform childRenderers =  c as Transform;
 			childRenderers.gameObject.active = true;
 		}
-		message.position = (Vector3)( startLoc + displaceIn );
-		iTween.MoveTo(gameObject, iTween.Hash("delay",  delay, "position", (Vector3) startLoc, "time", (float) enterTime, "easetype", (string) "easeOutBack"));
+		message.position = startLoc + displaceIn;
+		iTween.MoveTo(gameObject, iTween.Hash("delay",  delay, "position", startLoc, "time", enterTime, "easetype", "easeOutBack"));
 		if (autoDestruct)
-			Invoke("remove", (float) (delay +(float) enterTime + 2));
+			Invoke("remove", delay + enterTime + 2);
 	}
 
 	public virtual void  remove ( float delay  )
@@ -60,8 +60,8 @@ public class TweenController : MonoBehaviour
 
 	public virtual void  remove ( )
 	{
-		Vector3  endLoc = (Vector3) (startLoc + displaceOut) ;
-		iTween.MoveTo(gameObject, iTween.Hash("position", endLoc, "time", (float) exitTime, "easetype",  (string) "easeInBack"));
+		Vector3  endLoc = startLoc + displaceOut ;
+		iTween.MoveTo(gameObject, iTween.Hash("position", endLoc, "time", exitTime, "easetype",  "easeInBack"));
 	}
 
 	public virtual void  Main ()
