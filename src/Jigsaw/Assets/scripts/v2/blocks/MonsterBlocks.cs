@@ -144,10 +144,10 @@ public class MonsterBlocks : MonoBehaviour
 		
 		GameObject cameraGO = GameObject.Find("_MainCamera");
 		if(cameraGO != null)
+		{
 			mainCamera = cameraGO.transform;
-		
-		if(cameraGO != null)
 			mainCamStartFov = cameraGO.camera.fieldOfView;
+		}
 		
 		blockManager = GetComponent(typeof(BlockManager)) as BlockManager;
 		
